@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+
+namespace GalleNia.tabs.main.SlideDisplayCtrl
+{
+	internal class AnimEffectEditor : UITypeEditor
+	{
+		public AnimEffectEditor()
+		{
+		}
+
+		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
+		{
+			return true;
+		}
+		
+		/// <summary>
+		/// Stretches the thumbnail for the effect index over the grid swatch. e.Value must be a
+		/// boxed int.
+		/// </summary>
+		override public void PaintValue(PaintValueEventArgs e)
+		{
+			int value = (int)e.Value;
+			
+			Image img = AnimEffectConverter.GetItemImage(value);
+			
+			Rectangle rect = e.Bounds;
+			
+			e.Graphics.DrawImage(img, rect);
+		}
+	}
+	
+}
