@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using GalleNia.DataHandling;
-using GalleNia.GUI;
 using SEForms;
 using SEForms.Forms;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using SEForms.Forms;
 using GalleNia.DataHandling;
 using GalleNia.tabs.common;
-using GalleNia.RenderEngine;
 using GalleNia;
 using GalleNia.Properties;
 

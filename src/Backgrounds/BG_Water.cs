@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using SEForms.Forms;
 using GalleNia.DataHandling;
-using GalleNia.RenderEngine;
 using GalleNia.Properties;
 using GalleNia;
 

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 
 using SEForms.Forms;
-using GalleNia.Elements;
-using GalleNia.Components;
 
 namespace GalleNia.Backgrounds
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using ICSharpCode.SharpZipLib.Zip;
 using GalleNia.DataHandling;
 using GalleNia.Tools;
 using GalleNia.SEControls.SEPropertyGrid;

@@ -10,8 +10,6 @@ using SEForms.Interfaces;
 using GalleNia;
 using GalleNia.Tools;
 using GalleNia.DataHandling;
-using GalleNia.Video;
-using GalleNia.WinFormsUI;
 using GalleNia.Properties;
 
 namespace GalleNia.EasyCountdown

@@ -5,16 +5,12 @@ using System.Collections;
 using SEForms.Forms;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.DataHandling.Medias;
-using GalleNia.Medias.ConversionWMVToPictures;
-using GalleNia.Medias.VideoCard;
 using GalleNia.Properties;
 using GalleNia.Tools;
 using System.Threading;
 using GalleNia.Backgrounds;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using GalleNia.Medias.AviTools;
 
 namespace GalleNia.Exportation
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using GalleNia.Video;
 
 namespace GalleNia.Exportation
 {

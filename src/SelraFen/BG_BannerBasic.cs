@@ -1,12 +1,8 @@
 using System;
 using System.Drawing;
-using GalleNia.Layers;
 using GalleNia.Backgrounds;
-using ZenlaDor.Misc;
 using GalleNia.DataHandling;
 using SEForms.Forms;
-using GalleNia.BEItems;
-using GalleNia.Rendering;
 
 namespace GalleNia.SelraFen
 {	

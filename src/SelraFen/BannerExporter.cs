@@ -1055,7 +1055,7 @@ namespace GalleNia.SelraFen
                     byte g = (byte)((float)cg1 * (1.0f - p) + (float)cg2 * p);
                     byte b = (byte)((float)cb1 * (1.0f - p) + (float)cb2 * p);
                     uint color = (((uint)r) << 16) + (((uint)g) << 8) + (uint)b;
-                    *((int*)((byte*)Bitmap + ((i + y * gradient.Width) << 2))) = ((int)(0xFF000000)) + (int)color;
+                    *((int*)((byte*)Bitmap + ((i + y * gradient.Width) << 2))) = unchecked((int)0xFF000000) + (int)color;
                 }
             }
             else if (mode == 1)
@@ -1068,7 +1068,7 @@ namespace GalleNia.SelraFen
                     byte g = (byte)((float)cg1 * (1.0f - p) + (float)cg2 * p);
                     byte b = (byte)((float)cb1 * (1.0f - p) + (float)cb2 * p);
                     uint color = (((uint)r) << 16) + (((uint)g) << 8) + (uint)b;
-                    *((int*)((byte*)Bitmap + ((x + j * gradient.Width) << 2))) = ((int)(0xFF000000)) + (int)color;
+                    *((int*)((byte*)Bitmap + ((x + j * gradient.Width) << 2))) = unchecked((int)0xFF000000) + (int)color;
                 }
             }
             else if (mode == 2)
@@ -1084,7 +1084,7 @@ namespace GalleNia.SelraFen
                     byte g = (byte)((float)cg1 * (1.0f - p) + (float)cg2 * p);
                     byte b = (byte)((float)cb1 * (1.0f - p) + (float)cb2 * p);
                     uint color = (((uint)r) << 16) + (((uint)g) << 8) + (uint)b;
-                    *((int*)((byte*)Bitmap + ((i + y * gradient.Width) << 2))) = ((int)(0xFF000000)) + (int)color;
+                    *((int*)((byte*)Bitmap + ((i + y * gradient.Width) << 2))) = unchecked((int)0xFF000000) + (int)color;
                 }
             }
             else if (mode == 3)
@@ -1099,7 +1099,7 @@ namespace GalleNia.SelraFen
                     byte g = (byte)((float)cg1 * (1.0f - p) + (float)cg2 * p);
                     byte b = (byte)((float)cb1 * (1.0f - p) + (float)cb2 * p);
                     uint color = (((uint)r) << 16) + (((uint)g) << 8) + (uint)b;
-                    *((int*)((byte*)Bitmap + ((x + j * gradient.Width) << 2))) = ((int)(0xFF000000)) + (int)color;
+                    *((int*)((byte*)Bitmap + ((x + j * gradient.Width) << 2))) = unchecked((int)0xFF000000) + (int)color;
                 }
             }
 

@@ -1,6 +1,5 @@
 using System;
 
-using GalleNia.imageEditing;
 using GalleNia.Properties;
 using System.Drawing;
 using SEForms.Forms;

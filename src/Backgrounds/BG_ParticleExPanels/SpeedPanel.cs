@@ -2,7 +2,6 @@ using System;
 using SEForms;
 using SEForms.Forms;
 using GalleNia.DataHandling;
-using GalleNia.Effects;
 using Res=GalleNia.Properties.Resources;
 
 namespace GalleNia.Backgrounds.BG_ParticleExPanels

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GalleNia.DataHandling;
-using GalleNia.GUI;
 
 namespace GalleNia.Backgrounds.BG_ParticleExPanels
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Drawing;
 using GalleNia.SEControls.SEPropertyGrid;
-using GalleNia.SEControls.SEPropertyGrid.SEPropertyItem;
+using static GalleNia.SEControls.SEPropertyGrid.SEPropertyItem;
 
 namespace GalleNia.DataHandling.Objects
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GalleNia.DataHandling.States;
 using System.Drawing;
 using GalleNia.Tools;
-using GalleNia.DataHandling.Utils;
+using GalleNia.Utils;
 using System.Drawing.Drawing2D;
-using GalleNia.DataHandling.Math.Math;
 using System.Drawing.Imaging;
 
 namespace GalleNia.DataHandling.Objects

@@ -125,7 +125,7 @@ namespace GalleNia.DataHandling.Objects
 		[Category( "General" )]
 		[PropertyOrder( 170 )]
 		[Editor( typeof( GalleNia.tabs.main.SlideDisplayCtrl.ColorEditor ), typeof( UITypeEditor ) )]
-		[TypeConverter( typeof( SlideDisplayCtrl.MyColorConverter ) )]
+		[TypeConverter( typeof( GalleNia.tabs.main.SlideDisplayCtrl.MyColorConverter ) )]
 		public Color CubeColor
 		{
 			get { return _cubeColor; }
@@ -146,7 +146,7 @@ namespace GalleNia.DataHandling.Objects
 		[Description( "Choose the transparency level of the cube" )]
 		[Category( "General" )]
 		[PropertyOrder( 160 )]
-		[TypeConverter( typeof( SlideDisplayCtrl.AlphaConverter ) )]
+		[TypeConverter( typeof( GalleNia.tabs.main.SlideDisplayCtrl.AlphaConverter ) )]
 		public string CubeAlpha
 		{
 			// Any value other than 0 or 128 reads as Opaque.

@@ -285,11 +285,11 @@ namespace GalleNia.DataHandling.Objects
                 registerItem("Text", "Type the text you want to be displayed", Properties.Resources.GeneralSection, Properties.Resources.Text, 12);
 
 			// fonts choices
-			List<SEPropertyGrid.SEPropertyItem.ChoiceItem> _choice = new List<SEPropertyGrid.SEPropertyItem.ChoiceItem>();
+			List<GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem> _choice = new List<GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem>();
 			// The choices come from _availableFonts, which InitFonts must fill before this point.
 			for (int i=0; i<_availableFonts.Count; i++)
 			{
-				SEPropertyGrid.SEPropertyItem.ChoiceItem _item = new SEPropertyGrid.SEPropertyItem.ChoiceItem();
+				GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem _item = new GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem();
 				_item.name = _availableFonts[i];
 				_choice.Add(_item);
 			}
@@ -314,24 +314,24 @@ namespace GalleNia.DataHandling.Objects
 				registerItem("Opacity", string.Empty, Properties.Resources.GeneralSection, Properties.Resources.Opacity, 21);
 			}
 
-			List<SEPropertyGrid.SEPropertyItem.ChoiceItem> _anim = GalleNia.DataHandling.EffectList.GetAnim(this);
+			List<GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem> _anim = EffectList.GetAnim(this);
 
 			if (subTypeID == 1) // it is countdown
 			{
 				// Animation choices with ID 100 or 101 are dropped for countdowns. They are
 				// collected first because a List cannot change while a foreach enumerates it.
-				List<SEPropertyGrid.SEPropertyItem.ChoiceItem> _todelete = new List<SEPropertyGrid.SEPropertyItem.ChoiceItem>();
+				List<GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem> _todelete = new List<GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem>();
 
-				foreach (SEPropertyGrid.SEPropertyItem.ChoiceItem _i in _anim)
+				foreach (GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem _i in _anim)
 					if (_i.ID == 100 || _i.ID == 101) _todelete.Add(_i);
 
-				foreach (SEPropertyGrid.SEPropertyItem.ChoiceItem _d in _todelete)
+				foreach (GalleNia.SEControls.SEPropertyGrid.SEPropertyItem.ChoiceItem _d in _todelete)
 					_anim.Remove(_d);
 			}
 
 			//effects
-			registerItem("StartEffect", "Choose an apparition effect in the list for this object. Start effects are played during the first 2 seconds of the object.", Properties.Resources.EffectsSection, Properties.Resources.StartEffect, 20, DataHandling.EffectList.GetStart(this));
-			registerItem("EndEffect", "Choose a end effect in the list for this object. End effect are played during the last 2 seconds of the object.", Properties.Resources.EffectsSection, Properties.Resources.EndEffect, 20, DataHandling.EffectList.GetEnd(this));
+			registerItem("StartEffect", "Choose an apparition effect in the list for this object. Start effects are played during the first 2 seconds of the object.", Properties.Resources.EffectsSection, Properties.Resources.StartEffect, 20, EffectList.GetStart(this));
+			registerItem("EndEffect", "Choose a end effect in the list for this object. End effect are played during the last 2 seconds of the object.", Properties.Resources.EffectsSection, Properties.Resources.EndEffect, 20, EffectList.GetEnd(this));
 			registerItem("AnimEffect", "Choose an animation effect in the list for this object. Animation effects are played during the entire life of the object", Properties.Resources.EffectsSection, Properties.Resources.Animation, 20, _anim);
 			registerItem("Shadow", "Enable or disable shadow for this object", Properties.Resources.EffectsSection, Properties.Resources.Shadow);
 			registerItem("Reflexion", "Enable or disable reflection for this object", Properties.Resources.EffectsSection, Properties.Resources.Reflection);
@@ -434,7 +434,7 @@ namespace GalleNia.DataHandling.Objects
 			{ 
 				// Undo state is saved before any change, as in every setter below. Listeners are
 				// notified only after the field is set.
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				bool _available = false;
 				foreach(string _font in _availableFonts)
 				{
@@ -474,7 +474,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _text; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_text = value; 
 				CallListeners();
 			}
@@ -488,7 +488,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _style; }
 			set 
 			{
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				// Both are stored as copies, so the caller's instance, this object and the default
 				// never share one mutable TTextStyle.
 				_style = new TTextStyle(value);
@@ -505,7 +505,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _justify; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_justify = value; 
 				_defaultJustify = _justify;
 				CallListeners();
@@ -520,7 +520,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _fontSize; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_fontSize = value;
 				_defaultFontSize = value;				
 				CallListeners();
@@ -535,7 +535,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _boldItalic; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_boldItalic = new TBoldItalic(value); 
 				_defaultBoldItalic = new TBoldItalic(value); 
 				CallListeners();
@@ -550,7 +550,7 @@ namespace GalleNia.DataHandling.Objects
 			get {return _leadingZero;}
 			set 
 			{
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_leadingZero = value;
 				CallListeners();
 			}
@@ -564,7 +564,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _opacity; }
 			set 
 			{
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_opacity = value; 
 				CallListeners();
 			}
@@ -578,7 +578,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _shadow; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_shadow = value; 
 				_defaultShadow = _shadow;
 				CallListeners();
@@ -593,7 +593,7 @@ namespace GalleNia.DataHandling.Objects
 			get { return _reflexion; }
 			set 
 			{ 
-				GalleNia.SEFile.SaveUndoState();
+				SEFile.SaveUndoState();
 				_reflexion = value;
 				_defaultReflexion = _reflexion;
 				CallListeners();
@@ -814,10 +814,10 @@ namespace GalleNia.DataHandling.Objects
 		{
 			// The setters used by internalClone each call SaveUndoState, so the copy runs between
 			// FreezeUndoState and UnfreezeUndoState.
-			GalleNia.SEFile.FreezeUndoState();
+			SEFile.FreezeUndoState();
 			SEText2DObject _clone = new SEText2DObject(GalleNia.MainForm.Instance().getCurrentDoc().GetNextFreeObjectID(), SubtypeID);
 			internalClone(_clone);
-			GalleNia.SEFile.UnfreezeUndoState();
+			SEFile.UnfreezeUndoState();
 			return _clone;
 		}
 
@@ -853,7 +853,7 @@ namespace GalleNia.DataHandling.Objects
             // the same ID overwrites it.
             string _filename = "txt_" + ID + ".dat";
             string _imgname = "txt_" + ID + ".png";
-            string _path = GalleNia.Tools.GeneralTool.GetTmpPath() + "tmp" + GalleNia.Tools.GeneralTool.Slash;
+            string _path = GeneralTool.GetTmpPath() + "tmp" + GeneralTool.Slash;
 
             // make the image and get coordinates
             Color _mainEnd = Style._color;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using GalleNia.Tools;
-using Utils;
 using SEForms = SEForms.Forms;
 using GalleNia.Properties;
 using GalleNia.SEControls.SEPropertyGrid;

@@ -5,7 +5,6 @@ using GalleNia.DataHandling;
 using GalleNia.Properties;
 using GalleNia.tabs.main.SlideDisplayCtrl;
 using GalleNia.Tools;
-using GalleNia.Forms;
 
 namespace GalleNia.tabs.audio
 {

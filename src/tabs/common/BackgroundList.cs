@@ -12,7 +12,6 @@ using GalleNia.Utils;
 using GalleNia.Tools;
 using GalleNia.DataHandling;
 using GalleNia.Properties;
-using Utils;
 
 namespace GalleNia.tabs.common
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using SEForms.Forms;
-using GalleNia.DataHandling.SEObject;
+using static GalleNia.DataHandling.SEObject;
 
 namespace GalleNia.SEControls.SEPropertyGrid.Editors
 {

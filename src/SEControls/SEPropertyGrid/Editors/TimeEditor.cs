@@ -1,5 +1,4 @@
 using System;
-using GalleNia.SEForms.Forms;
 using System.Windows.Forms;
 
 namespace GalleNia.SEControls.SEPropertyGrid.Editors

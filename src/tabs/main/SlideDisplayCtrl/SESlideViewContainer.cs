@@ -5,12 +5,8 @@ using GalleNia.SEControls.SEPropertyGrid;
 using System.Collections.Generic;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.DataHandling.Resources;
-using GalleNia.DataHandling.Type;
-using GalleNia.SEControls.Command;
 using GalleNia.tabs.main.SlideDisplayCtrl;
 using GalleNia.Tools;
-using GalleNia.Tools.Filters;
 
 using System.Drawing;
 
@@ -40,15 +36,15 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 
             this._bottomLabel = new SEPictureBox();
             Bitmap negate = Properties.Resources.dragdrop;
-            Tools.GeneralTool.Negate(negate);
+            GeneralTool.Negate(negate);
             this._bottomLabel.Image = negate;
             this._bottomLabel.Size = Properties.Resources.dragdrop.Size;
 
 			GalleNia.Tools.Log.WriteInFile("SESlideViewContainer()(4)");	
 			_properties = new SEPropertyControl();
 			
-            int w2 = Tools.GeneralTool.ConvertUsingDPIX(3);
-            int h2 = Tools.GeneralTool.ConvertUsingDPIY(106);
+            int w2 = GeneralTool.ConvertUsingDPIX(3);
+            int h2 = GeneralTool.ConvertUsingDPIY(106);
             
             int prop_height = 0;
 			prop_height = this._propertiesPanel.Size.Height;
@@ -648,7 +644,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         /// </summary>
         private void SESlideViewContainer_Resize(object sender, EventArgs e)
         {
-            int width = Tools.GeneralTool.ConvertUsingDPIX(290);
+            int width = GeneralTool.ConvertUsingDPIX(290);
             int h1 = 90;
             int w2 = 80;
             int h2 = 30;
@@ -1049,7 +1045,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
 
 			GalleNia.Tools.Log.WriteInFile("SESlideViewContainer.InitializeComponent()(19)");
             this._labelObject.Location = new System.Drawing.Point(5, 85);
-            int xSlideOptionWidth=Tools.GeneralTool.ConvertUsingDPIX(280);
+            int xSlideOptionWidth=GeneralTool.ConvertUsingDPIX(280);
             this._labelObject.Size = new System.Drawing.Size(xSlideOptionWidth, 21);
 
             //
@@ -1068,8 +1064,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
             this._labelSlide.Size = new System.Drawing.Size(xSlideOptionWidth, 21);
 			GalleNia.Tools.Log.WriteInFile("SESlideViewContainer.InitializeComponent()(21)");
             this._groupBox1.Location = new System.Drawing.Point(0, 0);
-            int wSlideOption=Tools.GeneralTool.ConvertUsingDPIX(70);
-            int hSlideOption=Tools.GeneralTool.ConvertUsingDPIX(290);
+            int wSlideOption=GeneralTool.ConvertUsingDPIX(70);
+            int hSlideOption=GeneralTool.ConvertUsingDPIX(290);
             
             this._groupBox1.Size = new System.Drawing.Size(hSlideOption, wSlideOption);
             
@@ -1184,7 +1180,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         /// </summary>
         public void UpdateNotesLayout()
         {
-            bool showNotes = Tools.GeneralTool.ShowNotes();
+            bool showNotes = GeneralTool.ShowNotes();
             if (showNotes)
             {
                 this._noteText.Visible = true;

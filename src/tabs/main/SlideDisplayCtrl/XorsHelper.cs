@@ -3,7 +3,6 @@ using MonoMac.AppKit;
 using MonoMac.Foundation;
 using SEForms.Forms;
 using GalleNia.Tools;
-using GalleNia.Tools.Fx;
 
 namespace GalleNia.tabs.main.SlideDisplayCtrl
 {
