@@ -672,7 +672,7 @@ namespace GalleNia
 				{
 					sampleFile = "sample_fr.bef";
 				}
-				string sourceFile = "/Applications/SelraFen.app/Contents/MonoBundle/" + sampleFile;
+				string sourceFile = GeneralTool.GetAppDir() + GeneralTool.Slash + sampleFile;
 				string destFile = (GeneralTool.GetCommonDocDir() + "/Documents/SelraFen/" + sampleFile);
 
 				if (!File.Exists(destFile))
@@ -1090,7 +1090,7 @@ namespace GalleNia
 			// A document still carrying the untitled name, or the sample path inside the app
 			// bundle, goes through Save As instead of being written in place.
 			if ((_currentFile.Filename == GalleNia.Properties.Resources.NewDocumentBanner) ||
-				(_currentFile.Filename == "/Applications/SelraFen.app/Contents/MonoBundle/sample.bef"))
+				(_currentFile.Filename == GeneralTool.GetAppDir() + GeneralTool.Slash + "sample.bef"))
 			{
                 Log.WriteInFile("MainForm::OnSave calling on save as");
 				OnSaveAs(sender, e);
