@@ -20,9 +20,9 @@ namespace GalleNia.tabs.audio
 		private const int MODE_LOOP = 1;
 		private const int MODE_STOP = 2;
 
-		private SEImageButton _noChangeButton = new SEImageButton();
-		private SEImageButton _stopAudioButton = new SEImageButton();
-		private SEImageButton _playAudioButton = new SEImageButton();
+		private SEForms.SEImageButton _noChangeButton = new SEForms.SEImageButton();
+		private SEForms.SEImageButton _stopAudioButton = new SEForms.SEImageButton();
+		private SEForms.SEImageButton _playAudioButton = new SEForms.SEImageButton();
 		private SEFile _file;
 		private int _currentSlide;
 
