@@ -355,15 +355,15 @@ namespace GalleNia.SelraFen
                     Log.WriteInFile("Update Flash2:" + f.Filename);
                     if (gif)
                     {
-                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayerGIF.swf", f.Filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
+                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayerGIF.swf", filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
                     }
                     else if ((f.ClickTarget == 5) || (f.ClickTarget == 6))
                     {
-                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayerAW.swf", f.Filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
+                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayerAW.swf", filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
                     }
                     else
                     {
-                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayer.swf", f.Filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
+                        SwfHelper.UpdateFlash(GeneralTool.GetAppDir() + "//SelraFenFlashPlayer.swf", filename, doc.Width, doc.Height, ba,doc.FPS,doc.BackgroundColor.R,doc.BackgroundColor.G,doc.BackgroundColor.B);
                     }
                     lFiles.Add(filename);
                 }

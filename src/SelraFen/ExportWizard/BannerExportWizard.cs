@@ -66,14 +66,14 @@ namespace GalleNia.SelraFen.ExportWizard
         public List<string> FilesToUpload { get { return _filesToUpload; } set { _filesToUpload = value; } }
 
         /// <summary>
-        /// BEWE_Destination is 0 for a local folder, 1 for the hosting server and 2 for the user's
+        /// Destination is 0 for a local folder, 1 for the hosting server and 2 for the user's
         /// FTP server. Any other value leaves the pages as they were. DestinationPage.OnHide calls
         /// this.
         /// </summary>
         public void UpdatePages()
         {
             // destination page method
-            int pubMethod = Registry.GetInt("BEWE_Destination", 0);
+            int pubMethod = PublicationSettings.Destination;
             if (pubMethod == 0)
             {
                 _ftp.Enabled = false;
@@ -119,11 +119,11 @@ namespace GalleNia.SelraFen.ExportWizard
             WaitCursor = true;
 
             // data
-            bool flash  = Registry.GetBool("BEWE_Flash", true);
-            bool html5  = Registry.GetBool("BEWE_Html5", true);
-            int qualityPict = Registry.GetInt("BEWE_QualityPicture", 10);
-            int qualityText = Registry.GetInt("BEWE_QualityText", 10);
-            string name = Registry.GetString("BEWE_Name", string.Empty);
+            bool flash  = PublicationSettings.Flash;
+            bool html5  = PublicationSettings.Html5;
+            int qualityPict = PublicationSettings.QualityPicture;
+            int qualityText = PublicationSettings.QualityText;
+            string name = PublicationSettings.Name;
             bool appendEffects = (MainForm.Instance().getCurrentDoc().ClickTarget == 5); // click target
                         
             // create the base path to the export file
@@ -138,12 +138,12 @@ namespace GalleNia.SelraFen.ExportWizard
                 MainForm.Instance().getCurrentDoc().BackgroundColor.A == 0);
 
             // determine destination & prepare html path
-            int destination = Registry.GetInt("BEWE_Destination", 0);
+            int destination = PublicationSettings.Destination;
             
             // local directory
             if (destination == 0)
             {
-                string outdir = Registry.GetString("BEWE_OutDir", string.Empty);
+                string outdir = PublicationSettings.OutDir;
                 // For local export %URL% is removed, so the HTML refers to the files by bare name
                 // next to it.
                 HtmlCodePath = HtmlCode.Replace("%URL%", string.Empty);
@@ -155,7 +155,7 @@ namespace GalleNia.SelraFen.ExportWizard
             if (destination == 1)
             {
                 string url = this.SelraFenServerURL;
-                string email = Registry.GetString("BEWE_Email", string.Empty);
+                string email = PublicationSettings.Email;
                 string emailHash = GalleNia.Utils.Hashing.Hash(email, GalleNia.Utils.Hashing.HashingTypes.MD5);
                 // '/', '+' and '=' are replaced by bracketed tokens so the hash stays one path
                 // segment. The brackets are percent-encoded below.
@@ -176,8 +176,8 @@ namespace GalleNia.SelraFen.ExportWizard
             }
             if (destination == 2)
             {
-                string host = Registry.GetString("BEWE_Ftp_host", string.Empty);
-                string dir = Registry.GetString("BEWE_Ftp_dir", "/");
+                string host = PublicationSettings.FTPHost;
+                string dir = PublicationSettings.FTPDir;
                 string url = host + "/" + dir + "/";
                 url = url.Replace("//", "/");
                 url = url.Replace("ftp:/", "http://");
