@@ -1,0 +1,10 @@
+namespace SEForms.Forms
+{
+    /// <summary>
+    /// Told the id of each toolbar button clicked (SEToolbar.AddListener).
+    /// </summary>
+    public interface SEToolbarListener
+    {
+        void OnToolbarClick(string id);
+    }
+}
