@@ -15,6 +15,7 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
 
     private SELabel _name = new SELabel();
     private SENumericUpDown _value = new SENumericUpDown();
+    private bool _refreshing = false;
 
     public IntEditor(SEPropertyItem item)
       :base(item)
@@ -42,9 +43,15 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
       get { return _value.Focused; }
     }
 
+    /// <summary>
+    /// Setting Value raises Changed; the guard keeps the shown value from being written back,
+    /// which would save a second undo state after a move or rotation on the canvas.
+    /// </summary>
     public override void refreshValue()
     {
+      _refreshing = true;
       _value.Value = (int)SEAttributeReflection.GetValue(_item.Object, _item.Name);
+      _refreshing = false;
     }
 
     public override void SEInitLayout(int x1, int w1, int x2, int w2)
@@ -58,6 +65,8 @@ namespace GalleNia.SEControls.SEPropertyGrid.Editors
 
     void _value_ValueChanged(Object sender, EventArgs e)
     {
+      if (_refreshing)
+        return;
       // The cast truncates any fraction toward zero.
       SEAttributeReflection.SetValue(_item.Object, _item.Name, (int)_value.Value);
     }

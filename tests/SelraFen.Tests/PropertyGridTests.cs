@@ -1,0 +1,120 @@
+using System.Windows.Forms;
+using GalleNia;
+using GalleNia.DataHandling;
+using GalleNia.DataHandling.Objects;
+using GalleNia.SEControls.SEPropertyGrid;
+using GalleNia.SEControls.SEPropertyGrid.Editors;
+using SEForms.Forms;
+using Xunit;
+
+namespace SelraFen.Tests
+{
+	/// <summary>
+	/// Property editing of the selected object: the editor EditorFactory makes for a registered
+	/// item writes what the user enters into the object.
+	/// </summary>
+	[Collection("MainForm")]
+	public class PropertyGridTests
+	{
+		/// <summary>
+		/// A new banner of one selected slide holding a text object, with nothing to undo and undo
+		/// states saved again (other tests may have turned that off).
+		/// </summary>
+		static SETextImageObject NewText()
+		{
+			if (MainForm.Instance() == null)
+			{
+				new MainForm(null);
+			}
+			MainForm form = MainForm.Instance();
+			SEFile doc = form.getCurrentDoc();
+			doc.NewDocument();
+			SESlide slide = AddSlideForm.InsertBlankSlide(doc, 0);
+			// The border tab reads each slide's border: this is the "no frame" one that SEFile gives
+			// a slide of an older file.
+			SEBorder border = new SEBorder(doc.GetNextFreeBorderID());
+			border.SlideID = slide.ID;
+			border.UseAlpha = false;
+			border.UseBorder = false;
+			doc.Borders.Add(border);
+			form.SetSelectedSlide(0);
+			SETextImageObject text = new SETextImageObject(doc.GetNextFreeObjectID());
+			text.SlideID = slide.ID;
+			doc.Objects.Add(text);
+			doc.EnableSaveState(true);
+			doc.ResetState();
+			return text;
+		}
+
+		static BaseEditor Editor(SEObject o, string name)
+		{
+			foreach (SEPropertyItem item in o.PropertyItems)
+			{
+				if (item.Name == name)
+				{
+					return EditorFactory.Create(item);
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void TextTypedInTheEditorChangesTheObjectAndItsImage()
+		{
+			SETextImageObject text = NewText();
+			text.Text = "A";
+			text.GetPlayerMediaList();
+			int shortWidth = text.ImageInfo._image.Width;
+			MainForm.Instance().getCurrentDoc().ResetState();
+
+			BaseEditor editor = Editor(text, "Text");
+			Assert.IsType<MultiLineStringEditor>(editor);
+			// The text area is the editor's second control; typing sets its native text box.
+			editor.GetControl(1).InnerControl.Text = "A much longer line";
+
+			Assert.Equal("A much longer line", text.Text);
+			Assert.True(MainForm.Instance().getCurrentDoc().canUndo());
+			text.GetPlayerMediaList();
+			Assert.True(text.ImageInfo._image.Width > shortWidth);
+		}
+
+		[Fact]
+		public void DelayTypedInTheTimeEditorSetsTheStartOffset()
+		{
+			SETextImageObject text = NewText();
+			BaseEditor editor = Editor(text, "StartOffset");
+			Assert.IsType<StartTimeEditor>(editor);
+
+			// The delay is entered in seconds and stored in milliseconds.
+			((SENumericUpDown)editor.GetControl(1)).Value = 2.5f;
+
+			Assert.Equal(2500, text.StartOffset);
+		}
+
+		[Fact]
+		public void IntEditorShowsAStoredValueClampedAndWritesOnlyWhatIsEntered()
+		{
+			SETextImageObject text = NewText();
+			text.Size = 5000;
+			// Size is registered with the range 1 to 1000.
+			BaseEditor editor = Editor(text, "Size");
+			Assert.IsType<IntEditor>(editor);
+			NumericUpDown box = (NumericUpDown)editor.GetControl(1).InnerControl;
+
+			// A stored value out of range is shown at the bound but not written.
+			Assert.Equal(1000m, box.Value);
+			Assert.Equal(5000, text.Size);
+
+			// An emptied box falls back to the value shown and writes nothing (reading Value
+			// takes the typed text, as leaving the box does).
+			box.Text = string.Empty;
+			Assert.Equal(1000m, box.Value);
+			Assert.Equal(5000, text.Size);
+
+			// A number typed below the range is brought to the bound, which is written.
+			box.Text = "0";
+			Assert.Equal(1m, box.Value);
+			Assert.Equal(1, text.Size);
+		}
+	}
+}
