@@ -29,7 +29,7 @@ namespace GalleNia
         }
 
         /// <summary>
-        /// A blank slide has an empty background (the default plain one) and no object. Its start
+        /// A blank slide has an empty background (the default plain one), no border and no object. Its start
         /// and end transitions copy the end transition of the slide before it, so the slides around
         /// it stay joined by the same transition, with the start one taking the type's start
         /// duration; at the front it gets new default transitions. The first slide of an empty
@@ -69,6 +69,14 @@ namespace GalleNia
             slide.StartTransitionID = tstart.ID;
             slide.EndTransitionID = tend.ID;
             f.Slides.Insert(index, slide);
+
+            // Every slide has a border; a blank one starts with none, as SEFile gives old files.
+            SEBorder border = new SEBorder(f.GetNextFreeBorderID());
+            border.TypeID = 0;
+            border.SlideID = slide.ID;
+            border.UseAlpha = false;
+            border.UseBorder = false;
+            f.Borders.Add(border);
 
             return slide;
         }

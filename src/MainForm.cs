@@ -241,7 +241,7 @@ namespace GalleNia
 		
 		public static string AppPath
 		{
-			get{ return Application.StartupPath + GeneralTool.Slash; }
+			get{ return GeneralTool.GetAppDir() + GeneralTool.Slash; }
 		}
 		
 		/// <summary>
@@ -294,7 +294,7 @@ namespace GalleNia
 		public string Font2DPath
 		{
 			get
-			{ return Application.StartupPath + FONT_PATH; }
+			{ return GeneralTool.GetAppDir() + FONT_PATH; }
 		}
 		
 		/// <summary>
@@ -1392,8 +1392,8 @@ namespace GalleNia
 	        }
 	        	_processPlayOne = new SEProcess();
 				
-			_processPlayOne.StartInfo(Application.StartupPath + "/Flash Player.app/Contents/MacOS/Flash Player", command);
-			_processPlayOne.WorkingDirectory = Application.StartupPath;
+			_processPlayOne.StartInfo(GeneralTool.GetAppDir() + "/Flash Player.app/Contents/MacOS/Flash Player", command);
+			_processPlayOne.WorkingDirectory = GeneralTool.GetAppDir();
 			_processPlayOne.OpenFile();
 			
 			_currentFile.EnableSaveState(true);
@@ -1719,8 +1719,8 @@ namespace GalleNia
 		
 		        	_processPlayOne = new SEProcess();
 				
-				_processPlayOne.StartInfo(Application.StartupPath + "/Flash Player.app/Contents/MacOS/Flash Player", command);
-	            _processPlayOne.WorkingDirectory = Application.StartupPath;
+				_processPlayOne.StartInfo(GeneralTool.GetAppDir() + "/Flash Player.app/Contents/MacOS/Flash Player", command);
+	            _processPlayOne.WorkingDirectory = GeneralTool.GetAppDir();
 				_processPlayOne.OpenFile();
 			}
 			
@@ -1769,8 +1769,8 @@ namespace GalleNia
 		        }
 		        	_processPlayOne = new SEProcess();
 				
-				_processPlayOne.StartInfo(Application.StartupPath + "/Flash Player.app/Contents/MacOS/Flash Player", command);
-				_processPlayOne.WorkingDirectory = Application.StartupPath;
+				_processPlayOne.StartInfo(GeneralTool.GetAppDir() + "/Flash Player.app/Contents/MacOS/Flash Player", command);
+				_processPlayOne.WorkingDirectory = GeneralTool.GetAppDir();
 				_processPlayOne.OpenFile();
 			}
 			_currentFile.EnableSaveState(true);

@@ -34,6 +34,8 @@ namespace SEForms.Forms
             public void Add(SEControl c)
             {
                 _owner.Controls.Add(c.InnerControl);
+                // As on the Mac, a control added later is drawn over the earlier ones.
+                c.InnerControl.BringToFront();
             }
 
             public void Clear()

@@ -15,6 +15,8 @@ namespace SEForms.Forms
         public void Add(SEControl c)
         {
             InnerControl.Controls.Add(c.InnerControl);
+            // As on the Mac, a control added later is drawn over the earlier ones.
+            c.InnerControl.BringToFront();
         }
 
         /// <summary>

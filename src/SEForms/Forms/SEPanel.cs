@@ -44,6 +44,8 @@ namespace SEForms.Forms
         {
             _controls.Add(c);
             InnerControl.Controls.Add(c.InnerControl);
+            // As on the Mac, a control added later is drawn over the earlier ones.
+            c.InnerControl.BringToFront();
         }
 
         /// <summary>
