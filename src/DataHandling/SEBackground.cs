@@ -69,14 +69,15 @@ namespace GalleNia.DataHandling
 		}
 		
 		/// <summary>
-		/// Lets each BG_ class except BG_Interface fill this media list. Every such class needs a
-		/// public static int BASE_BACKGROUND_ID and a public static SetMediaList taking this
-		/// background. Only classes whose ID is 0 are called.
+		/// Lets each BG_ class of GalleNia.SelraFen except BG_Interface fill this media list. Every
+		/// such class needs a public static int BASE_BACKGROUND_ID and a public static
+		/// SetMediaList taking this background. Only classes whose ID is 0 are called: the banner
+		/// background BG_BannerBasic, which handles every banner background type.
 		/// </summary>
 		private void updateMediaList()
 		{
 			SEFactory factory	= new SEFactory();
-			factory.Path 		= "GalleNia.Backgrounds";
+			factory.Path 		= "GalleNia.SelraFen";
 			factory.ClassStart	= "BG_";
 			List<string> classes= factory.getClasses();
 			for (int i=0; i<classes.Count; i++)

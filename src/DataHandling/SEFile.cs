@@ -2229,10 +2229,10 @@ namespace GalleNia.DataHandling
             WriteInt(bw, o.ZOrder);                                   // 16
             WriteInt(bw, o.Angle);                                    // 17
             WriteBool(bw, o.HasSound);                                // 18
-            o.StartEffect.Save(bw);                                   // 19 to 23
-            o.EndEffect.Save(bw);                                     // 24 to 28
-            o.AnimEffect.Save(bw);                                    // 29 to 33
-            o.ClickTarget.Save(bw);                             // 34 to 39
+            o.StartEffect.Save(bw);                                   // 19 (block)
+            o.EndEffect.Save(bw);                                     // 20 (block)
+            o.AnimEffect.Save(bw);                                    // 21 (block)
+            o.ClickTarget.Save(bw);                             // 22 (block)
         }
 
         private string DumpToStringObject(string s, SEObject o)

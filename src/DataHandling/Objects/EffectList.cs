@@ -20,6 +20,96 @@ namespace GalleNia.DataHandling.Objects
         #endregion
 
         // **********************************************
+        #region Effect IDs
+        /// <summary>
+        /// Player IDs of the text-image and image effects, stored as TEffect._type. Plain entry
+        /// and exit moves keep their literal IDs (1, 2, 10 to 23). Entry and exit effects stay out
+        /// of 100 to 399, the range SEFile clears on load for them; 9 and 10 are the two loop
+        /// effects older files keep.
+        /// </summary>
+        public enum AVAILABLE_EFFECTS
+        {
+            NONE = 0,
+            ROTATION = 9,
+            BLINK = 10,
+            BANNERANIM_SE1 = 100,
+            BANNERANIM_SE2 = 101,
+            BANNERANIM_SE3 = 103,
+            BANNERANIM_SE4 = 201,
+            SPARKLING1 = 108,
+            SPARKLING2 = 109,
+            SPARKLING3 = 110,
+            BANNERANIM_KB1 = 300,
+            BANNERANIM_KB2 = 301,
+            BANNERANIM_KB3 = 302,
+            BANNERANIM_KB4 = 303,
+            BANNERANIM_KB5 = 304,
+            SHAKE = 305,
+            MATRIXIMAGE1 = 400,
+            MATRIXIMAGE2 = 401,
+            MATRIXIMAGE3 = 402,
+            BLUR1 = 403,
+            BLUR2 = 404,
+            BLUR3 = 405,
+            TO_RIGHT = 406,
+            PARTICLE_HORIZONTAL1 = 407,
+            PARTICLE_HORIZONTAL2 = 408,
+            PARTICLE_HORIZONTAL3 = 409,
+            PARTICLE_HORIZONTAL4 = 410,
+            TO_BOTTOM = 411,
+            PARTICLE_VERTICAL1 = 412,
+            PARTICLE_VERTICAL2 = 413,
+            PARTICLE_VERTICAL3 = 414,
+            PARTICLE_VERTICAL4 = 415,
+            ZOOM1 = 416,
+            ZOOM2 = 417,
+            FOLLOW_PATH = 500,
+        }
+
+        /// <summary>
+        /// Default of TEffect._durationOrSpeed for each effect: a speed in percent for the entries
+        /// shown as speed, otherwise a duration in milliseconds.
+        /// </summary>
+        public enum EFFECTS_DURATION
+        {
+            NONE = 0,
+            ROTATION = 100,
+            BLINK = 100,
+            BANNERANIM_SE1 = 100,
+            BANNERANIM_SE2 = 100,
+            BANNERANIM_SE3 = 100,
+            BANNERANIM_SE4 = 100,
+            SPARKLING1 = 100,
+            SPARKLING2 = 100,
+            SPARKLING3 = 100,
+            BANNERANIM_KB1 = 100,
+            BANNERANIM_KB2 = 100,
+            BANNERANIM_KB3 = 100,
+            BANNERANIM_KB4 = 100,
+            BANNERANIM_KB5 = 100,
+            SHAKE = 100,
+            MATRIXIMAGE1 = 2000,
+            MATRIXIMAGE2 = 2000,
+            MATRIXIMAGE3 = 2000,
+            BLUR1 = 2000,
+            BLUR2 = 2000,
+            BLUR3 = 2000,
+            TO_RIGHT = 100,
+            PARTICLE_HORIZONTAL1 = 100,
+            PARTICLE_HORIZONTAL2 = 100,
+            PARTICLE_HORIZONTAL3 = 100,
+            PARTICLE_HORIZONTAL4 = 100,
+            TO_BOTTOM = 100,
+            PARTICLE_VERTICAL1 = 100,
+            PARTICLE_VERTICAL2 = 100,
+            PARTICLE_VERTICAL3 = 100,
+            PARTICLE_VERTICAL4 = 100,
+            ZOOM1 = 2000,
+            ZOOM2 = 2000,
+        }
+        #endregion
+
+        // **********************************************
         #region Constructors
         public EffectList() { }
         #endregion

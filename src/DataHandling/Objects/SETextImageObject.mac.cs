@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using GalleNia.Tools;
-using SEForms = SEForms.Forms;
 using GalleNia.Properties;
 using GalleNia.SEControls.SEPropertyGrid;
 using System.Drawing.Drawing2D;
@@ -1246,8 +1245,8 @@ namespace GalleNia.DataHandling.Objects
 
 			_fonts.Clear();
 
-			List<SEForms.SEApplication.FontStruct> fontlist = SEForms.SEApplication.AvailableFonts();
-			foreach (SEForms.SEApplication.FontStruct fs in fontlist)
+			List<SEForms.Forms.SEApplication.FontStruct> fontlist = SEForms.Forms.SEApplication.AvailableFonts();
+			foreach (SEForms.Forms.SEApplication.FontStruct fs in fontlist)
 			{
 				FontStruct fst = new FontStruct();
 				fst._availableStyle = fs._availableStyle;

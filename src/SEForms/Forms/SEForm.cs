@@ -170,7 +170,8 @@ namespace SEForms.Forms
         }
 
         /// <summary>
-        /// Adds a top-level menu to the window's menu bar.
+        /// Adds a top-level menu to the window's menu bar. As on the Mac, the first one is the
+        /// application menu and is titled with the application's name.
         /// </summary>
         public void AddMenuItem(SEMenuItem item)
         {
@@ -179,6 +180,7 @@ namespace SEForms.Forms
                 _menu = new MenuStrip();
                 _form.MainMenuStrip = _menu;
                 AddStrip(_menu);
+                ((ToolStripMenuItem)item._innerControl).Text = Application.ProductName;
             }
             _menu.Items.Add((ToolStripMenuItem)item._innerControl);
         }

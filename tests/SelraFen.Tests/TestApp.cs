@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using GalleNia;
+using Xunit;
+
+// The program has one main window (MainForm.Instance()) and one settings store: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SelraFen.Tests
+{
+	/// <summary>
+	/// Starts the program's main window the way SEApplication.DisplaySE does, and lets a test answer
+	/// the modal dialogs that a job opens.
+	/// </summary>
+	internal static class TestApp
+	{
+		static MainForm _form;
+
+		/// <summary>
+		/// The file goes to MainForm.CommandLineFilename and to the constructor, then the window is
+		/// shown, which runs MainForm_Shown (it opens the file, or the sample when file is null).
+		/// </summary>
+		public static MainForm Start(string file)
+		{
+			Stop();
+			MainForm.CommandLineFilename = file;
+			_form = new MainForm(file);
+			Window(_form).Show();
+			Pump();
+			return _form;
+		}
+
+		public static void Stop()
+		{
+			if (_form != null)
+			{
+				Form w = Window(_form);
+				w.Hide();
+				w.Dispose();
+				_form = null;
+			}
+		}
+
+		public static Form Window(SEForms.Forms.SEForm form)
+		{
+			return (Form)form.InnerControl;
+		}
+
+		public static void Pump()
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				Application.DoEvents();
+			}
+		}
+
+		/// <summary>
+		/// Runs the action; each modal window it opens is handed to answer (which clicks or closes
+		/// it) once it is up. Returns the titles of the windows answered.
+		/// </summary>
+		public static List<string> Answering(Action action, Action<Form> answer)
+		{
+			List<string> seen = new List<string>();
+			HashSet<Form> before = new HashSet<Form>();
+			foreach (Form f in Application.OpenForms)
+			{
+				before.Add(f);
+			}
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (!before.Contains(f) && f.Visible && f.Modal)
+					{
+						before.Add(f);
+						seen.Add(f.Text);
+						answer(f);
+						break;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+				Pump();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return seen;
+		}
+
+		/// <summary>
+		/// Clicks the first button of the window whose text is one of the given texts.
+		/// </summary>
+		public static void Click(Form f, params string[] texts)
+		{
+			foreach (Control c in All(f))
+			{
+				if (c is Button && Array.IndexOf(texts, c.Text) >= 0)
+				{
+					((Button)c).PerformClick();
+					return;
+				}
+			}
+			throw new InvalidOperationException("No button " + string.Join("/", texts) + " in " + f.Text);
+		}
+
+		public static IEnumerable<Control> All(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control d in All(c))
+				{
+					yield return d;
+				}
+			}
+		}
+
+		public static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "selrafen-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+	}
+}
