@@ -1028,7 +1028,7 @@ namespace GalleNia
 			SESlide slide1 = _currentFile.Slides[index1];
 			SESlide slide2 = _currentFile.Slides[index2];
 			SESlide slide3 = null;
-			if (index2 + 1 < (_currentFile.Slides.Count-1))
+			if (index2 + 1 < _currentFile.Slides.Count)
 			{
 				slide3 = _currentFile.Slides[index2+1];
 			}
@@ -1861,16 +1861,22 @@ namespace GalleNia
 	            
 		        if (_currentFile.DuplicateSlide(currentSlide))
 		        {
-		        	// The copy sits at currentSlide + 1. A clone of its thumbnail is registered
-		        	// under the original slide's name, so the two cache entries do not share one
-		        	// Bitmap.
-		        	ThumbnailManager.Refresh(getCurrentDoc().Slides[currentSlide].Name, (ThumbnailManager.GetThumbnail(getCurrentDoc().Slides[+currentSlide+1].Name) as Image).Clone() as Bitmap);
+		        	// The copy sits at currentSlide and the original at currentSlide + 1. A clone
+		        	// of the original's thumbnail is registered under the copy's name, so the two
+		        	// cache entries do not share one Bitmap. A slide added less than a second ago
+		        	// has no thumbnail yet (thumbnailTimer), and its copy then gets none either.
+		        	Image thumb = ThumbnailManager.GetThumbnail(getCurrentDoc().Slides[+currentSlide+1].Name) as Image;
+		        	if (thumb != null)
+		        	{
+		        		ThumbnailManager.Refresh(getCurrentDoc().Slides[currentSlide].Name, thumb.Clone() as Bitmap);
+		        	}
 		        	_slidePanelCtrl.SelectedSlide = currentSlide + 1;
 					UpdateSlideCtrl(false, false);
 					UpdateToolbarMenu();
 		            UpdateProperties();
-		        	SEFile.UnfreezeUndoState();
 		        }
+		        // Also after a refusal, or later edits would save no undo state.
+		        SEFile.UnfreezeUndoState();
 	        }
 		}
 		

@@ -131,8 +131,12 @@ namespace GalleNia.tabs.main
 
         private void UpdateStripSize()
         {
+            // As narrow as the room left by the vertical scroll bar a taller strip brings, so no
+            // horizontal one appears.
+            int height = Math.Max(_slides.Count * ITEM_HEIGHT, 1);
+            int width = _scrollPanel.Width - (height > _scrollPanel.Height ? SystemInformation.VerticalScrollBarWidth : 0);
             _strip.Location = new Point(0, _scrollPanel.AutoScrollPosition.Y);
-            _strip.Size = new Size(_scrollPanel.ClientSize.Width, Math.Max(_slides.Count * ITEM_HEIGHT, 1));
+            _strip.Size = new Size(width, height);
             _strip.Invalidate();
         }
 
