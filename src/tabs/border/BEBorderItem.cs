@@ -147,7 +147,7 @@ namespace GalleNia.tabs.border
                         int g = int.Parse(ReadLine( sr ));
                         int b = int.Parse(ReadLine( sr ));
                         int a = int.Parse(ReadLine( sr ));
-                        bi._color = Color.FromArgb(r, g, b, a);
+                        bi._color = Color.FromArgb(a, r, g, b);
                         bi._scale = int.Parse(ReadLine( sr ));
                     }
                     // The item is added only after every line parses. Any exception, such as a
@@ -383,11 +383,9 @@ namespace GalleNia.tabs.border
             Graphics g = Graphics.FromImage(brd);
 
             ImageAttributes ia = new ImageAttributes();
-            // Only the last SetWrapMode call takes effect, so drawing uses Clamp. Clamp keeps
-            // scaled images from sampling pixels from the opposite side at their edges.
+            // TileFlipXY keeps scaled images from sampling pixels from the opposite side at their
+            // edges. (With Clamp, libgdiplus draws a scaled image at its source size only.)
             ia.SetWrapMode(WrapMode.TileFlipXY);
-
-            ia.SetWrapMode(WrapMode.Clamp);
 
             // The cell size comes from the first image found, corners before edges, so all images
             // of one frame are expected to share it. If every slot is empty, it stays 0 and

@@ -481,6 +481,12 @@ namespace GalleNia.tabs.border
         /// <param name="e">the event arguments</param>
         private void _scaleValue_Changed(object sender, EventArgs e)
         {
+            // UpdateUI sets both spinners too, which raises Changed; only a value that differs from
+            // the border is an edit and saves the undo state.
+            if (_border.Scale != (int) _scaleValue.Value)
+            {
+                SEFile.SaveUndoState();
+            }
             // The percent is stored as an int. UpdateUI then rewrites the controls from the
             // border.
             _border.Scale = (int) _scaleValue.Value;
@@ -499,6 +505,10 @@ namespace GalleNia.tabs.border
             // because the float product falls just short: 100 * 2.55f is about 254.99999, which a
             // plain cast truncates to 254 instead of 255. The Min 0 / Max 100 limits keep the
             // result inside the 0–255 range that FromArgb accepts.
+            if (_border.Color.A != (int) System.Math.Round((_alphaValue.Value*2.55f)))
+            {
+                SEFile.SaveUndoState();
+            }
             _border.Color = Color.FromArgb((int) System.Math.Round((_alphaValue.Value*2.55f)), _border.Color.R,
                                            _border.Color.G, _border.Color.B);
             UpdateUI();
@@ -514,6 +524,7 @@ namespace GalleNia.tabs.border
         {
             // Only R, G and B are taken from the picker. Alpha is kept from the border, so opacity
             // changes only through _alphaValue.
+            SEFile.SaveUndoState();
             _border.Color = Color.FromArgb(_border.Color.A, _colorControl.Color.R, _colorControl.Color.G,
                                            _colorControl.Color.B);
             UpdateUI();
@@ -553,6 +564,7 @@ namespace GalleNia.tabs.border
             // cancel.
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.CornerAlpha3 = open;
             }
             UpdateUI();
@@ -569,6 +581,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.CornerAlpha2 = open;
             }
             UpdateUI();
@@ -585,6 +598,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.CornerAlpha1 = open;
             }
             UpdateUI();
@@ -601,6 +615,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.CornerAlpha0 = open;
             }
             UpdateUI();
@@ -617,6 +632,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.BorderAlpha3 = open;
             }
             UpdateUI();
@@ -633,6 +649,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.BorderAlpha2 = open;
             }
             UpdateUI();
@@ -649,6 +666,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.BorderAlpha1 = open;
             }
             UpdateUI();
@@ -665,6 +683,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.BorderAlpha0 = open;
             }
             UpdateUI();
@@ -681,6 +700,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Corner3 = open;
             }
             UpdateUI();
@@ -697,6 +717,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Corner2 = open;
             }
             UpdateUI();
@@ -713,6 +734,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Corner1 = open;
             }
             UpdateUI();
@@ -729,6 +751,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Corner0 = open;
             }
             UpdateUI();
@@ -745,6 +768,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Border3 = open;
             }
             UpdateUI();
@@ -761,6 +785,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Border2 = open;
             }
             UpdateUI();
@@ -777,6 +802,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Border1 = open;
             }
             UpdateUI();
@@ -793,6 +819,7 @@ namespace GalleNia.tabs.border
             string open = OpenImage();
             if (open != string.Empty)
             {
+                SEFile.SaveUndoState();
                 _border.Border0 = open;
             }
             UpdateUI();
@@ -808,6 +835,7 @@ namespace GalleNia.tabs.border
         {
             // The checkbox state is copied to the border, and UpdateUI then sets the button
             // Enabled states from it.
+            SEFile.SaveUndoState();
             _border.UseBorder = _borderCheck.Checked;
             UpdateUI();
             _parent.UpdatePreviewBox();
@@ -820,6 +848,7 @@ namespace GalleNia.tabs.border
         /// <param name="e">the event arguments</param>
         private void _alphaCheck_Clicked(object sender, EventArgs e)
         {
+            SEFile.SaveUndoState();
             _border.UseAlpha = _alphaCheck.Checked;
             UpdateUI();
             _parent.UpdatePreviewBox();
@@ -834,6 +863,7 @@ namespace GalleNia.tabs.border
         {
             // The combo index becomes the mode directly. UpdateUI then resizes and hides buttons
             // to match the new mode.
+            SEFile.SaveUndoState();
             _border.Mode = _modeCombo.SelectedIndex;
             UpdateUI();
             _parent.UpdatePreviewBox();
