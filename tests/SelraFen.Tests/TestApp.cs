@@ -19,6 +19,17 @@ namespace SelraFen.Tests
 		static MainForm _form;
 
 		/// <summary>
+		/// As Main does before anything draws: fontconfig reads the program's fonts.conf (it names
+		/// Liberation Sans Arial, the default text font), once per process, so this runs when the
+		/// test assembly loads. Without it a copied text finds no Arial and shows an error.
+		/// </summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void UseProgramFonts()
+		{
+			Environment.SetEnvironmentVariable("FONTCONFIG_PATH", GeneralTool.GetAppDir());
+		}
+
+		/// <summary>
 		/// The file goes to MainForm.CommandLineFilename and to the constructor, then the window is
 		/// shown, which runs MainForm_Shown (it opens the file, or the sample when file is null).
 		/// </summary>
@@ -131,5 +142,16 @@ namespace SelraFen.Tests
 			Directory.CreateDirectory(dir);
 			return dir;
 		}
+	}
+}
+
+namespace System.Runtime.CompilerServices
+{
+	/// <summary>
+	/// The compiler's marker for a module initializer, which .NET Framework 4.8 does not define.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, Inherited = false)]
+	internal sealed class ModuleInitializerAttribute : Attribute
+	{
 	}
 }

@@ -146,10 +146,12 @@ namespace GalleNia.tabs.main
             SEObject obj = FindObject(o);
             if (obj == null)
                 return;
+            // Setting X redraws the display from the object, old Y included: Y is read first.
+            int y = o.Y;
             SEFile.SaveUndoState();
             SEFile.FreezeUndoState();
             obj.X = o.X;
-            obj.Y = o.Y;
+            obj.Y = y;
             SEFile.UnfreezeUndoState();
             _container.UpdateProperties();
         }
