@@ -280,6 +280,15 @@ namespace MonoMac.AppKit
             get { return Checked ? NSCellStateValue.On : NSCellStateValue.Off; }
             set { Checked = value == NSCellStateValue.On; }
         }
+
+        /// <summary>
+        /// Mono draws a flat button the same on and off, so an on button is shown darker.
+        /// </summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            BackColor = Checked ? SystemColors.ControlDark : Color.Empty;
+            base.OnCheckedChanged(e);
+        }
     }
 
     public enum NSToolbarDisplayMode

@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GalleNia;
 using GalleNia.DataHandling;
@@ -115,6 +119,59 @@ namespace SelraFen.Tests
 			box.Text = "0";
 			Assert.Equal(1m, box.Value);
 			Assert.Equal(1, text.Size);
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		/// <summary>
+		/// A click of the user on a toolkit button (a toggle-style button, which has no PerformClick).
+		/// </summary>
+		static void Press(Control c)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		[Fact]
+		public void EffectChosenInTheGridAndSetInItsDialogIsKeptBySaveAndOpen()
+		{
+			string bef = Path.Combine(Path.GetTempPath(), "grid-" + Guid.NewGuid().ToString("N") + ".bef");
+			MainForm form = TestApp.Start(bef + ".none");
+			form.OnToolbarClick("ADD");
+			form.OnToolbarClick("ADD_TEXT");
+			SEFile doc = form.getCurrentDoc();
+			SETextImageObject text = doc.Objects.OfType<SETextImageObject>().Single();
+			doc.ResetState();
+
+			// The added text is selected: the grid shows its items, the start effect first of the
+			// effects. The first effect with settings is chosen in its combo.
+			SEPropertyControl grid = (SEPropertyControl)Field(Field(Field(form, "_tabMainPage"), "_container"), "_properties");
+			Assert.Same(text, grid.SelectedItem);
+			EffectEditor editor = Enumerable.Range(0, grid.NumberControls).Select(grid.GetControl).OfType<EffectEditor>().First();
+			SEPropertyItem item = text.PropertyItems.Single(i => i.Name == "StartEffect");
+			int choice = item.Choices.FindIndex(c => c.ID != 0 && c.showProperties && !c.showAsPath && c.useDuration && !c.showAsSpeed);
+			((ComboBox)editor.GetControl(1).InnerControl).SelectedIndex = choice;
+			Assert.Equal(item.Choices[choice].ID, text.StartEffect._type);
+			Assert.True(doc.canUndo());
+
+			// Its Edit button opens the settings dialog; the duration (the top number) is set.
+			TestApp.Answering(() => Press(editor.GetControl(2).InnerControl), f =>
+			{
+				TestApp.All(f).OfType<NumericUpDown>().OrderBy(c => c.Top).First().Value = 1.5m;
+				Press(TestApp.All(f).Single(c => c.Text == GalleNia.Properties.Resources.okLabel));
+			});
+			Assert.Equal(1500, text.StartEffect._durationOrSpeed);
+
+			doc.Filename = bef;
+			TestApp.Answering(() => doc.SaveArchive(), f => f.Close());
+			doc.NewDocument();
+			TestApp.Answering(() => doc.OpenArchive(bef), f => f.Close());
+			SEObject.TEffect kept = doc.Objects.Single().StartEffect;
+			Assert.Equal(item.Choices[choice].ID, kept._type);
+			Assert.Equal(1500, kept._durationOrSpeed);
+			File.Delete(bef);
 		}
 	}
 }

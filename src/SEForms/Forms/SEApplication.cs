@@ -83,7 +83,8 @@ namespace SEForms.Forms
         }
 
         /// <summary>
-        /// The installed font families.
+        /// The installed font families, each name once (Mono lists a family again for some of its
+        /// font files; their styles are merged).
         /// </summary>
         public static List<FontStruct> AvailableFonts()
         {
@@ -92,14 +93,18 @@ namespace SEForms.Forms
             {
                 foreach (FontFamily family in fonts.Families)
                 {
-                    FontStruct f = new FontStruct();
-                    f._font = family.Name;
+                    FontStruct f = list.Find(x => x._font == family.Name);
+                    if (f == null)
+                    {
+                        f = new FontStruct();
+                        f._font = family.Name;
+                        list.Add(f);
+                    }
                     foreach (FontStyle style in new FontStyle[] { FontStyle.Bold, FontStyle.Italic, FontStyle.Underline, FontStyle.Strikeout })
                     {
                         if (family.IsStyleAvailable(style))
                             f._availableStyle |= (int)style;
                     }
-                    list.Add(f);
                 }
             }
             return list;
@@ -113,7 +118,11 @@ namespace SEForms.Forms
         {
             try
             {
-                Process.Start(target);
+                // Mono's shell execute hands no file to the desktop's opener: xdg-open is run.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + target + "\"");
+                else
+                    Process.Start(target);
             }
             catch (Win32Exception e)
             {
