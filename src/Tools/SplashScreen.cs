@@ -45,7 +45,8 @@ namespace GalleNia
             timer.Start();
 
             f.Show();
-            f.Refresh();
+            // Under Mono the window's controls are painted only when its events are handled.
+            Application.DoEvents();
         }
     }
 }
