@@ -543,6 +543,12 @@ namespace GalleNia
             // during startup still reach the exception dialog.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
+			string str = GeneralTool.GetAppDir();
+			Log.WriteInFile("Get App dir done");
+			// FONTCONFIG_PATH is set to the application directory before Windows Forms starts:
+			// fontconfig reads it once, when first used, and EnableVisualStyles already uses it.
+			System.Environment.SetEnvironmentVariable("FONTCONFIG_PATH", str);
+			Log.WriteInFile("Set env variable done");
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
@@ -556,12 +562,6 @@ namespace GalleNia
             SplashScreen.ShowSplash();
             Log.WriteInFile("ShowSplash done");
 
-			string str = GeneralTool.GetAppDir();
-			Log.WriteInFile("Get App dir done");
-			// FONTCONFIG_PATH is set to the application directory before the editor window is
-			// created.
-			System.Environment.SetEnvironmentVariable("FONTCONFIG_PATH", str);
-			Log.WriteInFile("Set env variable done");
             MacTools.DisplayInitWaitIfNeeded();
             MacTools.CloseInitWaitIfNeeded();
 
@@ -1241,6 +1241,8 @@ namespace GalleNia
 			Focus();
 			Console.WriteLine("MainFrame.OnExit");
 			Close();
+			// A refused close (Cancel) keeps the program running.
+			_isExiting = !Visible;
             SEApplication.Exit();
 		}
 		

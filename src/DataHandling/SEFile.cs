@@ -423,10 +423,12 @@ namespace GalleNia.DataHandling
 
         /// <summary>
         /// Load result: 1 means opened, 2 means corrupted, anything else is fatal. Only 1 changes
-        /// the document's content.
+        /// the document's content. The status of an earlier open is cleared first, so a fatal
+        /// error shows none.
         /// </summary>
         public bool OpenArchive(string filename, SEWaitDialog dlg, int max)
         {
+            _status = OpenStatus.STATUS_OK;
             SECompressedFile compressedFile = new SECompressedFile(filename, GeneralTool.GetTmpPath() + GeneralTool.Slash + MainForm.Instance().TmpPath);
             int ret = compressedFile.Load(dlg, max);
             if (ret == 1) // Archive opened OK
