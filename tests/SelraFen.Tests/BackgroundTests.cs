@@ -16,17 +16,6 @@ namespace SelraFen.Tests
 	/// </summary>
 	internal static class Tabs
 	{
-		public static object Field(object o, string name)
-		{
-			Type t = o as Type ?? o.GetType();
-			FieldInfo f = null;
-			for (; f == null && t != null; t = t.BaseType)
-			{
-				f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-			}
-			return f.GetValue(o is Type ? null : o);
-		}
-
 		/// <summary>
 		/// A new window with one slide added by the toolbar's Add. The tabs keep the size of their
 		/// last list and their properties panel in statics (the program has one window); these are
@@ -50,7 +39,7 @@ namespace SelraFen.Tests
 		/// </summary>
 		public static void Choose(BaseSelectionPanel panel, int id)
 		{
-			ListView list = (ListView)((SEListView)Field(panel, "_listview")).InnerControl;
+			ListView list = (ListView)((SEListView)TestApp.Field(panel, "_listview")).InnerControl;
 			foreach (ListViewItem item in list.Items)
 			{
 				if ((int)item.Tag == id)
@@ -66,7 +55,7 @@ namespace SelraFen.Tests
 		/// </summary>
 		public static object Canvas(MainForm form)
 		{
-			return Field(Field(Field(form, "_tabMainPage"), "_container"), "_seSlideView");
+			return TestApp.Field(TestApp.Field(TestApp.Field(form, "_tabMainPage"), "_container"), "_seSlideView");
 		}
 
 		/// <summary>
@@ -75,7 +64,7 @@ namespace SelraFen.Tests
 		public static void Pick(SEColorControl box, Color c)
 		{
 			box.Color = c;
-			((EventHandler)Field(box, "ColorChanged"))(box, EventArgs.Empty);
+			((EventHandler)TestApp.Field(box, "ColorChanged"))(box, EventArgs.Empty);
 		}
 	}
 
@@ -119,14 +108,14 @@ namespace SelraFen.Tests
 		{
 			MainForm form = Tabs.Start();
 			SEFile doc = form.getCurrentDoc();
-			Tabs.Choose((BaseSelectionPanel)Tabs.Field(form, "_backPropertiesPanel"), 2);
+			Tabs.Choose((BaseSelectionPanel)TestApp.Field(form, "_backPropertiesPanel"), 2);
 
 			// 02_blue_gradient.bg: 30,60,160 to 180,210,255, gradient, horizontal.
 			SEBackground b = Background(doc);
 			Assert.Equal(2, b.TypeID);
 			Assert.Equal(new[] { 30, 60, 160, 0, 1, 180, 210, 255, 1 }, Values(b));
 			Assert.True(doc.canUndo());
-			Bitmap canvas = (Bitmap)Tabs.Field(Tabs.Canvas(form), "_bgImage");
+			Bitmap canvas = (Bitmap)TestApp.Field(Tabs.Canvas(form), "_bgImage");
 			Near(Color.FromArgb(30, 60, 160), canvas.GetPixel(0, canvas.Height / 2));
 			Near(Color.FromArgb(180, 210, 255), canvas.GetPixel(canvas.Width - 1, canvas.Height / 2));
 		}
@@ -136,12 +125,12 @@ namespace SelraFen.Tests
 		{
 			MainForm form = Tabs.Start();
 			SEFile doc = form.getCurrentDoc();
-			Tabs.Choose((BaseSelectionPanel)Tabs.Field(form, "_backPropertiesPanel"), 2);
-			object basic = Tabs.Field(typeof(GalleNia.SelraFen.BannerBackgroundSelectionPanel), "_panel");
-			Tabs.Pick((SEColorControl)Tabs.Field(basic, "_backColor2PictureBox"), Color.FromArgb(200, 0, 0));
+			Tabs.Choose((BaseSelectionPanel)TestApp.Field(form, "_backPropertiesPanel"), 2);
+			object basic = TestApp.Field(typeof(GalleNia.SelraFen.BannerBackgroundSelectionPanel), "_panel");
+			Tabs.Pick((SEColorControl)TestApp.Field(basic, "_backColor2PictureBox"), Color.FromArgb(200, 0, 0));
 
 			Assert.Equal(new[] { 30, 60, 160, 0, 1, 200, 0, 0, 1 }, Values(Background(doc)));
-			Bitmap canvas = (Bitmap)Tabs.Field(Tabs.Canvas(form), "_bgImage");
+			Bitmap canvas = (Bitmap)TestApp.Field(Tabs.Canvas(form), "_bgImage");
 			Near(Color.FromArgb(200, 0, 0), canvas.GetPixel(canvas.Width - 1, canvas.Height / 2));
 
 			string bef = Path.Combine(Path.GetTempPath(), "bg-" + Guid.NewGuid().ToString("N") + ".bef");

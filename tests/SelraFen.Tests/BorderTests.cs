@@ -25,7 +25,7 @@ namespace SelraFen.Tests
 		{
 			MainForm form = Tabs.Start();
 			SEFile doc = form.getCurrentDoc();
-			Tabs.Choose((BaseSelectionPanel)Tabs.Field(form, "_borderPanel"), 2);
+			Tabs.Choose((BaseSelectionPanel)TestApp.Field(form, "_borderPanel"), 2);
 
 			// 02_thick.border: tiled, alpha and border on, corner/edge images, 200,40,40 opaque, 200%.
 			SEBorder b = Border(doc);
@@ -36,7 +36,7 @@ namespace SelraFen.Tests
 			Assert.Equal(MainForm.BorderPath + "edge.png", b.BorderAlpha3);
 			Assert.Equal(Color.FromArgb(255, 200, 40, 40).ToArgb(), b.Color.ToArgb());
 			Assert.Equal(200, b.Scale);
-			Assert.NotNull(Tabs.Field(Tabs.Canvas(form), "_alphaImage"));
+			Assert.NotNull(TestApp.Field(Tabs.Canvas(form), "_alphaImage"));
 
 			// With white pictures in the eight slots (a working file, as the file choosers store
 			// it), Stretch picked and the scale set to 100%, the top edge is drawn in the frame's
@@ -51,12 +51,12 @@ namespace SelraFen.Tests
 			}
 			b.Corner0 = b.Corner1 = b.Corner2 = b.Corner3 = "border-test.png";
 			b.Border0 = b.Border1 = b.Border2 = b.Border3 = "border-test.png";
-			BG_BorderBasic basic = (BG_BorderBasic)Tabs.Field(typeof(BorderSelectionPanel), "_panel");
-			((ComboBox)((SEForms.Forms.SEComboBox)Tabs.Field(basic, "_modeCombo")).InnerControl).SelectedIndex = 0;
-			((SEForms.Forms.SENumericUpDown)Tabs.Field(basic, "_scaleValue")).Value = 100;
+			BG_BorderBasic basic = (BG_BorderBasic)TestApp.Field(typeof(BorderSelectionPanel), "_panel");
+			((ComboBox)((SEForms.Forms.SEComboBox)TestApp.Field(basic, "_modeCombo")).InnerControl).SelectedIndex = 0;
+			((SEForms.Forms.SENumericUpDown)TestApp.Field(basic, "_scaleValue")).Value = 100;
 			Assert.Equal(0, b.Mode);
 			Assert.Equal(100, b.Scale);
-			Bitmap canvas = (Bitmap)Tabs.Field(Tabs.Canvas(form), "_borderImage");
+			Bitmap canvas = (Bitmap)TestApp.Field(Tabs.Canvas(form), "_borderImage");
 			Assert.Equal(new Size(doc.Width, doc.Height), canvas.Size);
 			for (int x = 0; x < canvas.Width; x++)
 			{
@@ -70,21 +70,21 @@ namespace SelraFen.Tests
 		{
 			MainForm form = Tabs.Start();
 			SEFile doc = form.getCurrentDoc();
-			Tabs.Choose((BaseSelectionPanel)Tabs.Field(form, "_borderPanel"), 1);
-			Assert.NotNull(Tabs.Field(Tabs.Canvas(form), "_borderImage"));
+			Tabs.Choose((BaseSelectionPanel)TestApp.Field(form, "_borderPanel"), 1);
+			Assert.NotNull(TestApp.Field(Tabs.Canvas(form), "_borderImage"));
 
 			// A click on the Enabled box of the Border group.
-			CheckBox box = (CheckBox)((SEForms.Forms.SECheckBox)Tabs.Field(Tabs.Field(typeof(BorderSelectionPanel), "_panel"), "_borderCheck")).InnerControl;
+			CheckBox box = (CheckBox)((SEForms.Forms.SECheckBox)TestApp.Field(TestApp.Field(typeof(BorderSelectionPanel), "_panel"), "_borderCheck")).InnerControl;
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
 			TestApp.Pump();
 
 			Assert.False(Border(doc).UseBorder);
-			Assert.Null(Tabs.Field(Tabs.Canvas(form), "_borderImage"));
+			Assert.Null(TestApp.Field(Tabs.Canvas(form), "_borderImage"));
 
 			// The click saved an undo state of its own: undoing it brings the frame back.
 			doc.Undo();
 			Assert.True(Border(doc).UseBorder);
-			Assert.NotNull(Tabs.Field(Tabs.Canvas(form), "_borderImage"));
+			Assert.NotNull(TestApp.Field(Tabs.Canvas(form), "_borderImage"));
 		}
 	}
 }

@@ -107,7 +107,7 @@ namespace SelraFen.Tests
 		{
 			Control c = Find(f, text);
 			Assert.True(c.Enabled, text);
-			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+			TestApp.Press(c);
 		}
 
 		/// <summary>

@@ -121,19 +121,6 @@ namespace SelraFen.Tests
 			Assert.Equal(1, text.Size);
 		}
 
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
-		/// <summary>
-		/// A click of the user on a toolkit button (a toggle-style button, which has no PerformClick).
-		/// </summary>
-		static void Press(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
 		[Fact]
 		public void EffectChosenInTheGridAndSetInItsDialogIsKeptBySaveAndOpen()
 		{
@@ -147,7 +134,7 @@ namespace SelraFen.Tests
 
 			// The added text is selected: the grid shows its items, the start effect first of the
 			// effects. The first effect with settings is chosen in its combo.
-			SEPropertyControl grid = (SEPropertyControl)Field(Field(Field(form, "_tabMainPage"), "_container"), "_properties");
+			SEPropertyControl grid = (SEPropertyControl)TestApp.Field(TestApp.Field(TestApp.Field(form, "_tabMainPage"), "_container"), "_properties");
 			Assert.Same(text, grid.SelectedItem);
 			EffectEditor editor = Enumerable.Range(0, grid.NumberControls).Select(grid.GetControl).OfType<EffectEditor>().First();
 			SEPropertyItem item = text.PropertyItems.Single(i => i.Name == "StartEffect");
@@ -157,10 +144,10 @@ namespace SelraFen.Tests
 			Assert.True(doc.canUndo());
 
 			// Its Edit button opens the settings dialog; the duration (the top number) is set.
-			TestApp.Answering(() => Press(editor.GetControl(2).InnerControl), f =>
+			TestApp.Answering(() => TestApp.Press(editor.GetControl(2).InnerControl), f =>
 			{
 				TestApp.All(f).OfType<NumericUpDown>().OrderBy(c => c.Top).First().Value = 1.5m;
-				Press(TestApp.All(f).Single(c => c.Text == GalleNia.Properties.Resources.okLabel));
+				TestApp.Press(TestApp.All(f).Single(c => c.Text == GalleNia.Properties.Resources.okLabel));
 			});
 			Assert.Equal(1500, text.StartEffect._durationOrSpeed);
 

@@ -24,16 +24,6 @@ namespace SelraFen.Tests
 			return form;
 		}
 
-		/// <summary>
-		/// The dialogs' buttons are SEButtons, check boxes drawn as buttons, which TestApp.Click
-		/// does not take.
-		/// </summary>
-		static void ClickOk(Form f)
-		{
-			ButtonBase ok = TestApp.All(f).OfType<ButtonBase>().First(b => b.Text == Resources.okLabel);
-			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ok, new object[] { EventArgs.Empty });
-		}
-
 		[Fact]
 		public void SettingsOkWritesTheNewWidthAndUrlToTheBanner()
 		{
@@ -51,7 +41,7 @@ namespace SelraFen.Tests
 				Assert.Equal(4, target.Items.Count);
 				target.SelectedIndex = 1;
 				all.OfType<NSTextField>().Single().Text = "example.com";
-				ClickOk(f);
+				TestApp.Click(f, Resources.okLabel);
 			});
 
 			Assert.Equal(300, doc.Width);
@@ -74,7 +64,7 @@ namespace SelraFen.Tests
 				TestApp.Answering(() => form.OnOptions(null, null), f =>
 				{
 					TestApp.All(f).OfType<ComboBox>().Single(c => c.Items.Cast<object>().Any(i => i.ToString() == "FLASH")).SelectedIndex = 1;
-					ClickOk(f);
+					TestApp.Click(f, Resources.okLabel);
 				});
 				form.OnToolbarClick("PLAY");
 

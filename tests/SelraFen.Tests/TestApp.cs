@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using GalleNia;
 using Xunit;
@@ -115,13 +116,44 @@ namespace SelraFen.Tests
 		{
 			foreach (Control c in All(f))
 			{
-				if (c is Button && Array.IndexOf(texts, c.Text) >= 0)
+				if (c is ButtonBase && Array.IndexOf(texts, c.Text) >= 0)
 				{
-					((Button)c).PerformClick();
+					Press(c);
 					return;
 				}
 			}
 			throw new InvalidOperationException("No button " + string.Join("/", texts) + " in " + f.Text);
+		}
+
+		/// <summary>
+		/// A click of the user on a control; the toolkit's buttons are toggle-style check boxes,
+		/// which have no PerformClick.
+		/// </summary>
+		public static void Press(Control c)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// A field of the object or of one of its base classes; a Type gives its static fields.
+		/// </summary>
+		public static object Field(object o, string name)
+		{
+			Type t = o as Type ?? o.GetType();
+			FieldInfo f = null;
+			for (; f == null && t != null; t = t.BaseType)
+			{
+				f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			}
+			return f.GetValue(o is Type ? null : o);
+		}
+
+		/// <summary>
+		/// Calls a method of the object, public or not, as the program's own events do.
+		/// </summary>
+		public static object Call(object o, string name, params object[] args)
+		{
+			return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
 		}
 
 		public static IEnumerable<Control> All(Control parent)

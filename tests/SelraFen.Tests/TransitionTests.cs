@@ -17,16 +17,6 @@ namespace SelraFen.Tests
 	/// </summary>
 	public class TransitionTests
 	{
-		static object Field(object o, string name)
-		{
-			FieldInfo f = null;
-			for (Type t = o.GetType(); f == null; t = t.BaseType)
-			{
-				f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-			}
-			return f.GetValue(o);
-		}
-
 		static MainForm StartWithTwoSlides()
 		{
 			MainForm form = TestApp.Start(Path.Combine(Path.GetTempPath(), "none-" + Guid.NewGuid().ToString("N") + ".bef"));
@@ -40,7 +30,7 @@ namespace SelraFen.Tests
 		/// </summary>
 		static void Choose(MainForm form, string tab, int type)
 		{
-			ListView list = (ListView)((SEListView)Field(Field(form, tab), "_listview")).InnerControl;
+			ListView list = (ListView)((SEListView)TestApp.Field(TestApp.Field(form, tab), "_listview")).InnerControl;
 			list.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == type).Selected = true;
 			TestApp.Pump();
 		}
@@ -83,7 +73,7 @@ namespace SelraFen.Tests
 		{
 			MainForm form = StartWithTwoSlides();
 			SEFile doc = form.getCurrentDoc();
-			TabControl tabs = (TabControl)((SETabControl)Field(form, "_tabCtrl")).InnerControl;
+			TabControl tabs = (TabControl)((SETabControl)TestApp.Field(form, "_tabCtrl")).InnerControl;
 			Func<string[]> titles = () => tabs.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
 			string start = GalleNia.Properties.Resources.TabStartTransition;
 
