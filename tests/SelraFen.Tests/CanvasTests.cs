@@ -69,7 +69,10 @@ namespace SelraFen.Tests
 		public void DraggingTheTextMovesItInTheDocument()
 		{
 			MainForm form = WithText();
-			SEObject text = form.getCurrentDoc().Objects.Single();
+			SETextImageObject text = (SETextImageObject)form.getCurrentDoc().Objects.Single();
+			// A new text takes the size last set in the session (a test that leaves 1 gives a
+			// 12x6 text whose centre lies on the rotate handle): at 24 the press hits its body.
+			text.Size = 24;
 			SESlideView view = View(form);
 			Point inner = (Point)Get(view, "_innerLocation");
 			int x = inner.X + view.ConvertToXScreen(text.X);
