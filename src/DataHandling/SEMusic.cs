@@ -9,11 +9,11 @@ namespace GalleNia.DataHandling
 	/// </summary>
 	public class SEMusic : SEBase
 	{
-		private string _filename;
+		private string _filename = string.Empty;
 		private int _mode;
-		private bool _enabled;
+		private bool _enabled = true;
 		private int _startTime;
-		private int _slideId;
+		private int _slideId = -1;
 		private bool _fadeIn;
 		private bool _fadeOut;
 
@@ -33,24 +33,10 @@ namespace GalleNia.DataHandling
 		/// </summary>
 		public SEMusic(int id) : base(id)
 		{
-			_filename = string.Empty;
-			_mode = 0;
-			_enabled = true;
-			_startTime = 0;
-			_slideId = -1;
-			_fadeIn = false;
-			_fadeOut = false;
 		}
 
 		public SEMusic(int id, int version) : base(id, version)
 		{
-			_filename = string.Empty;
-			_mode = 0;
-			_enabled = true;
-			_startTime = 0;
-			_slideId = -1;
-			_fadeIn = false;
-			_fadeOut = false;
 		}
 
 		/// <summary>
