@@ -22,10 +22,17 @@ namespace GalleNia
 
         /// <summary>
         /// Inserts a blank slide right after the selected one, or first when none is selected.
+        /// The demo refuses a sixth slide as SEFile.DuplicateSlide does, and then returns false.
         /// </summary>
-        public void addBlankSlide()
+        public bool addBlankSlide()
         {
+            if (_parent.getCurrentDoc().Slides.Count >= 5)
+            {
+                MainForm.DisplayError(Properties.Resources.DemoVersionNoMoreThan3Slides_1, Properties.Resources.DemoVersionNoMoreThan3Slides_2);
+                return false;
+            }
             InsertBlankSlide(_parent.getCurrentDoc(), _parent.GetSelectedSlide() + 1);
+            return true;
         }
 
         /// <summary>

@@ -1811,8 +1811,12 @@ namespace GalleNia
 			Focus();
 
 			AddSlideForm addSlide = new AddSlideForm(this);
-			addSlide.addBlankSlide();
+			bool added = addSlide.addBlankSlide();
 			addSlide.Dispose();
+			if (!added)
+			{
+				return;
+			}
 			
 			// The new slide is selected right after the previous selection, clamped to the last
 			// slide. For example, with 3 slides and selection 2, adding gives 4 slides with

@@ -27,6 +27,7 @@ namespace GalleNia
             Controls.Add(_bgColor);
             Controls.Add(_bgColorLabel);
             Controls.Add(_refreshButton);
+            Controls.Add(_closeButton);
             // Starts from the current document's background colour.
             _bgColor.Color = MainForm.Instance().getCurrentDoc().BackgroundColor;
             _closeButton.Clicked += new EventHandler(_closeButton_Clicked);

@@ -7,7 +7,6 @@ using System.Reflection;
 using GalleNia;
 using GalleNia.DataHandling;
 using GalleNia.DataHandling.Objects;
-using GalleNia.Properties;
 using GalleNia.Transitions;
 using Xunit;
 
@@ -15,7 +14,7 @@ namespace SelraFen.Tests
 {
 	/// <summary>
 	/// The project file (.bef) through SEFile, as the main window uses it: saving and reopening a
-	/// banner, the demo's five-slide limit, a damaged archive.
+	/// banner, a damaged archive.
 	/// </summary>
 	public class ModelTests
 	{
@@ -43,7 +42,7 @@ namespace SelraFen.Tests
 		/// slide 0 gets a text object and, when the pictures are given, slide 1 an image object and
 		/// a background picture.
 		/// </summary>
-		static SEFile Banner(SEFile doc, int slides, string picture, string backPicture)
+		internal static SEFile Banner(SEFile doc, int slides, string picture, string backPicture)
 		{
 			doc.EnableSaveState(false);
 			for (int i = 0; i < slides; i++)
@@ -185,35 +184,6 @@ namespace SelraFen.Tests
 			Assert.Equal("Sale; 50% | off\nnow", ((SETextImageObject)doc.Objects[0]).Text);
 			Assert.Equal(pictureBytes, File.ReadAllBytes(picture));
 			Assert.Equal(backBytes, File.ReadAllBytes(back));
-			File.Delete(bef);
-		}
-
-		[Fact]
-		public void ASixthSlideIsRefusedWithTheDemoMessage()
-		{
-			SEFile doc = Banner(Doc(), 6, null, null);
-			string bef = TempBef();
-			doc.Filename = bef;
-			StringWriter console = new StringWriter();
-			TextWriter stdout = Console.Out;
-			Console.SetOut(console);
-			List<string> shown;
-			try
-			{
-				shown = Closing(() => doc.SaveArchive());
-			}
-			finally
-			{
-				Console.SetOut(stdout);
-			}
-			Assert.Equal(new[] { Resources.ErrorTitle_Banner }, shown);
-			Assert.Contains(Resources.DemoVersionNoMoreThan3Slides_1, console.ToString());
-
-			// Reopened, the archive holds the first five slides only (the buy reminder is closed).
-			doc.NewDocument();
-			Closing(() => doc.OpenArchive(bef));
-			Assert.Equal(5, doc.Slides.Count);
-			Assert.Equal(4, doc.Slides[4].ID);
 			File.Delete(bef);
 		}
 

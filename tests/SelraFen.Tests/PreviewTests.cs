@@ -79,6 +79,9 @@ namespace SelraFen.Tests
 				Assert.Contains("width=" + doc.Width + " height=" + doc.Height, File.ReadAllText(dir + "index_preview.html"));
 				WebView view = Application.OpenForms.Cast<Form>().Where(f => f.Visible).SelectMany(TestApp.All).OfType<WebView>().Single();
 				Assert.Equal(dir + "index_preview.html", view.MainFrameUrl);
+				Form preview = view.FindForm();
+				TestApp.Click(preview, GalleNia.Properties.Resources.CloseLabel);
+				Assert.False(preview.Visible);
 
 				form.SetSelectedSlide(1);
 				form.OnToolbarClick("PLAYONE");

@@ -121,22 +121,55 @@ namespace SelraFen.Tests
 			Assert.Equal(1, text.Size);
 		}
 
+		/// <summary>
+		/// The main window's property grid after a slide and a text are added from the toolbar, with
+		/// nothing to undo.
+		/// </summary>
+		static SEPropertyControl GridOfAddedText(string bef)
+		{
+			MainForm form = TestApp.Start(bef);
+			form.OnToolbarClick("ADD");
+			form.OnToolbarClick("ADD_TEXT");
+			form.getCurrentDoc().ResetState();
+			return (SEPropertyControl)TestApp.Field(TestApp.Field(TestApp.Field(form, "_tabMainPage"), "_container"), "_properties");
+		}
+
+		/// <summary>
+		/// The editor that the grid shows for the selected object's item of that name.
+		/// </summary>
+		static BaseEditor GridEditor(SEPropertyControl grid, string name)
+		{
+			return Enumerable.Range(0, grid.NumberControls).Select(grid.GetControl).OfType<BaseEditor>()
+				.First(e => ((SEPropertyItem)TestApp.Field(e, "_item")).Name == name);
+		}
+
+		[Fact]
+		public void ANumberTypedInAFieldIsAppliedWhenTabLeavesIt()
+		{
+			SEPropertyControl grid = GridOfAddedText(Path.Combine(Path.GetTempPath(), "grid-" + Guid.NewGuid().ToString("N") + ".bef"));
+			SETextImageObject text = (SETextImageObject)grid.SelectedItem;
+			NumericUpDown box = (NumericUpDown)GridEditor(grid, "OutlineWidth").GetControl(1).InnerControl;
+
+			box.Focus();
+			box.Controls.OfType<TextBox>().Single().Text = "3";
+			TestApp.Window(MainForm.Instance()).SelectNextControl(box, true, true, true, true);
+
+			Assert.Equal(3, text.OutlineWidth);
+			Assert.True(MainForm.Instance().getCurrentDoc().canUndo());
+		}
+
 		[Fact]
 		public void EffectChosenInTheGridAndSetInItsDialogIsKeptBySaveAndOpen()
 		{
 			string bef = Path.Combine(Path.GetTempPath(), "grid-" + Guid.NewGuid().ToString("N") + ".bef");
-			MainForm form = TestApp.Start(bef + ".none");
-			form.OnToolbarClick("ADD");
-			form.OnToolbarClick("ADD_TEXT");
-			SEFile doc = form.getCurrentDoc();
+			SEPropertyControl grid = GridOfAddedText(bef + ".none");
+			SEFile doc = MainForm.Instance().getCurrentDoc();
 			SETextImageObject text = doc.Objects.OfType<SETextImageObject>().Single();
-			doc.ResetState();
 
 			// The added text is selected: the grid shows its items, the start effect first of the
 			// effects. The first effect with settings is chosen in its combo.
-			SEPropertyControl grid = (SEPropertyControl)TestApp.Field(TestApp.Field(TestApp.Field(form, "_tabMainPage"), "_container"), "_properties");
 			Assert.Same(text, grid.SelectedItem);
-			EffectEditor editor = Enumerable.Range(0, grid.NumberControls).Select(grid.GetControl).OfType<EffectEditor>().First();
+			EffectEditor editor = (EffectEditor)GridEditor(grid, "StartEffect");
 			SEPropertyItem item = text.PropertyItems.Single(i => i.Name == "StartEffect");
 			int choice = item.Choices.FindIndex(c => c.ID != 0 && c.showProperties && !c.showAsPath && c.useDuration && !c.showAsSpeed);
 			((ComboBox)editor.GetControl(1).InnerControl).SelectedIndex = choice;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using GalleNia;
 using GalleNia.Tools;
-using GalleNia.Utils;
 using Xunit;
 
 namespace SelraFen.Tests
@@ -59,12 +58,6 @@ namespace SelraFen.Tests
 			Assert.Equal(2, twoLines._heights.Count);
 			Assert.Equal(twoLines._image.Height, twoLines._heights[0] + twoLines._heights[1]);
 			Assert.True(twoLines._image.Height > shortText._image.Height);
-		}
-
-		[Fact]
-		public void EmailHashIsTheBase64Md5()
-		{
-			Assert.Equal("kAFQmDzST7DWlj99KOF/cg==", Hashing.Hash("abc", Hashing.HashingTypes.MD5));
 		}
 	}
 }

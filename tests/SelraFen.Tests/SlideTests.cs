@@ -149,13 +149,16 @@ namespace SelraFen.Tests
 		}
 
 		[Fact]
-		public void ASixthSlideByDuplicationIsRefusedAndUndoStillWorks()
+		public void ASixthSlideByAddOrDuplicationIsRefusedAndUndoStillWorks()
 		{
 			MainForm form = Banner(5);
 			SEFile doc = form.getCurrentDoc();
 			form.SetSelectedSlide(0);
 			int[] before = Ids(doc);
 
+			Assert.Equal(new[] { Resources.ErrorTitle_Banner }, TestApp.Answering(() => form.OnToolbarClick("ADD"), f => f.Close()));
+			Assert.Equal(before, Ids(doc));
+			Assert.Equal(0, form.GetSelectedSlide());
 			Assert.Equal(new[] { Resources.ErrorTitle_Banner }, TestApp.Answering(form.OnSlideDuplicate, f => f.Close()));
 			Assert.Equal(before, Ids(doc));
 

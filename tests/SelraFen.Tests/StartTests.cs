@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -67,37 +68,65 @@ namespace SelraFen.Tests
 		}
 
 		[Fact]
-		public void AboutShowsTheNameAndTheVersion()
+		public void AboutShowsTheNameTheVersionAndTheWebsiteLink()
 		{
 			MainForm form = TestApp.Start(TempBef());
 			ToolStripMenuItem about = TestApp.Window(form).MainMenuStrip.Items.OfType<ToolStripMenuItem>()
 				.SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == Resources.MenuAboutItem);
 
-			Dictionary<string, List<string>> shown = Texts(about.PerformClick);
+			List<string> texts = null;
+			int linkPixels = 0;
 
-			Assert.Equal(new[] { "SelraFen" }, shown.Keys);
-			Assert.Contains("SelraFen", shown["SelraFen"]);
-			Assert.Contains("Version " + MainForm.VERSION, shown["SelraFen"]);
+			Assert.Equal(new[] { "SelraFen" }, TestApp.Answering(about.PerformClick, f =>
+			{
+				texts = TestApp.All(f).Select(c => c.Text).ToList();
+				// The website link's text is drawn, in the link's blue.
+				LinkLabel link = TestApp.All(f).OfType<LinkLabel>().Single();
+				using (Bitmap b = new Bitmap(link.Width, link.Height))
+				{
+					link.DrawToBitmap(b, new Rectangle(Point.Empty, link.Size));
+					for (int x = 0; x < b.Width; x++)
+					{
+						for (int y = 0; y < b.Height; y++)
+						{
+							Color c = b.GetPixel(x, y);
+							linkPixels += (c.B - Math.Max(c.R, c.G) > 100) ? 1 : 0;
+						}
+					}
+				}
+				f.Close();
+			}));
+			Assert.Contains("SelraFen", texts);
+			Assert.Contains("Version " + MainForm.VERSION, texts);
+			Assert.True(linkPixels > 0);
 		}
 
 		[Fact]
-		public void ABannerOfSixSlidesOpensWithFiveAndTheBuyReminder()
+		public void ASixthSlideIsSavedWithTheDemoMessageAndOpensAsFiveWithTheBuyReminder()
 		{
-			MainForm form = TestApp.Start(TempBef());
-			for (int i = 0; i < 6; i++)
-			{
-				form.OnToolbarClick("ADD");
-			}
-			// The demo's save writes the sixth slide before it refuses it.
+			SEFile doc = ModelTests.Banner(TestApp.Start(TempBef()).getCurrentDoc(), 6, null, null);
 			string bef = TempBef();
-			form.getCurrentDoc().Filename = bef;
-			Texts(form.getCurrentDoc().SaveArchive);
+			doc.Filename = bef;
+			StringWriter console = new StringWriter();
+			TextWriter stdout = Console.Out;
+			Console.SetOut(console);
+			try
+			{
+				// The demo's save writes the sixth slide before it refuses it.
+				Assert.Equal(new[] { Resources.ErrorTitle_Banner }, Texts(() => doc.SaveArchive()).Keys);
+			}
+			finally
+			{
+				Console.SetOut(stdout);
+			}
+			Assert.Contains(Resources.DemoVersionNoMoreThan3Slides_1, console.ToString());
 
+			MainForm form = null;
 			Dictionary<string, List<string>> shown = Texts(() => form = TestApp.Start(bef));
 
 			Assert.Contains(Resources.DemoVersionNoMoreThan3Slides_1, shown[Resources.MessageTitle_Banner]);
 			Assert.Contains(Resources.ToolbarBuyText, shown[Resources.MessageTitle_Banner]);
-			Assert.Equal(5, form.getCurrentDoc().Slides.Count);
+			Assert.Equal(new[] { 0, 1, 2, 3, 4 }, form.getCurrentDoc().Slides.Select(s => s.ID));
 			Assert.Equal(5, Strip(form));
 			File.Delete(bef);
 		}

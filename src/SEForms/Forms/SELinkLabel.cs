@@ -23,5 +23,27 @@ namespace SEForms.Forms
         {
             set { _url = value; }
         }
+
+        /// <summary>
+        /// Mono's LinkLabel draws no text that is aligned to the right: a right-aligned link is
+        /// sized to its text, which is set first, and placed at the right end of its place.
+        /// </summary>
+        public new Align Alignment
+        {
+            set
+            {
+                Label link = (Label)_innerControl;
+                if (value == Align.RIGHT)
+                {
+                    int right = link.Right;
+                    link.Width = link.PreferredWidth;
+                    link.Left = right - link.Width;
+                }
+                else
+                {
+                    base.Alignment = value;
+                }
+            }
+        }
     }
 }

@@ -13,9 +13,22 @@ namespace SEForms.Forms
 
         public event EventHandler KeyUp;
 
+        /// <summary>
+        /// Mono's NumericUpDown takes typed text as its value on Enter only: a field that is left
+        /// (Tab, a click elsewhere) takes it too, and Changed is raised.
+        /// </summary>
+        private class NumericControl : NumericUpDown
+        {
+            protected override void OnLeave(EventArgs e)
+            {
+                ValidateEditText();
+                base.OnLeave(e);
+            }
+        }
+
         public SENumericUpDown()
         {
-            NumericUpDown numeric = new NumericUpDown();
+            NumericUpDown numeric = new NumericControl();
             numeric.ValueChanged += delegate(object s, EventArgs e)
             {
                 if (Changed != null)
