@@ -146,6 +146,11 @@ namespace SelraFen.Tests
 			Assert.False(doc.Modified);
 			Assert.EndsWith(bef, TestApp.Window(form).Text);
 			Assert.Equal(bef, Recent(form).First());
+
+			// The save's wait window is gone (left hidden, it held up Quit) and the keyboard is
+			// back in the window.
+			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == Resources.FileSaving);
+			Assert.True(TestApp.Window(form).ContainsFocus);
 			File.Delete(bef);
 		}
 

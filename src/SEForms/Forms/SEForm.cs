@@ -212,8 +212,8 @@ namespace SEForms.Forms
         }
 
         /// <summary>
-        /// Shows the window, runs its Shown handlers (which do the work) and hides it again
-        /// without waiting for the user.
+        /// Shows the window, runs its Shown handlers (which do the work) and closes it without
+        /// waiting for the user; the owner takes the keyboard back, as after a modal window.
         /// </summary>
         public void ShowModalDontWait(SEForm owner)
         {
@@ -221,7 +221,9 @@ namespace SEForms.Forms
                 _form.Owner = owner._form;
             _form.Show();
             RaiseShown();
-            _form.Hide();
+            _form.Dispose();
+            if (owner != null)
+                owner._form.Focus();
         }
 
         public void Show()
