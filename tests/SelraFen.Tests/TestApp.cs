@@ -33,10 +33,14 @@ namespace SelraFen.Tests
 		/// <summary>
 		/// The file goes to MainForm.CommandLineFilename and to the constructor, then the window is
 		/// shown, which runs MainForm_Shown (it opens the file, or the sample when file is null).
+		/// As in a started program, the image cache is empty: it keeps a bitmap under its file's
+		/// name, and a background preview made for an earlier window's banner size has the name
+		/// of this one's.
 		/// </summary>
 		public static MainForm Start(string file)
 		{
 			Stop();
+			GalleNia.Tools.SEResourceManager.Clean();
 			MainForm.CommandLineFilename = file;
 			_form = new MainForm(file);
 			Window(_form).Show();
