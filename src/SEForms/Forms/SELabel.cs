@@ -114,7 +114,7 @@ namespace SEForms.Forms
             get { return (Label)_innerControl; }
         }
 
-        public Align Alignment
+        public virtual Align Alignment
         {
             set
             {

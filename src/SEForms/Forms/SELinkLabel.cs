@@ -28,7 +28,7 @@ namespace SEForms.Forms
         /// Mono's LinkLabel draws no text that is aligned to the right: a right-aligned link is
         /// sized to its text, which is set first, and placed at the right end of its place.
         /// </summary>
-        public new Align Alignment
+        public override Align Alignment
         {
             set
             {
