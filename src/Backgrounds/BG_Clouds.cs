@@ -132,6 +132,7 @@ namespace GalleNia.Backgrounds
         _comboCloudColor.SelectedIndex = 0;
       }
 
+      _logoEnableCheckBox.Checked=_logoEnabled;
       _logoButton.Enabled=_logoEnabled;
       // A preview is loaded only when the logo is enabled and has a non-empty path. Otherwise it
       // is cleared, so unchecking the box hides a stored logo without forgetting it.
