@@ -125,21 +125,20 @@ namespace GalleNia.Backgrounds
 			int g = p.GetInt();
 			int b = p.GetInt();
 			_movie = p.GetPath();
+			bool rewriteParameters = false;
 			
 			if( _movie.StartsWith(@"\Data\") )
 			{
 				try
 				{
 					// If the movie is not under the app directory, the path is switched to its
-					// temp name, and the type ID and stored parameters are rewritten right away so
+					// temp name, and the type ID and stored parameters are rewritten once all fields are read so
 					// the slide keeps the new path. Any exception leaves the path as read.
 					if( ! System.IO.File.Exists(GeneralTool.GetAppDir()+_movie) )
 					{
 						_movie = GeneralTool.GetTmpFilename(_movie);
 						_bg.TypeID = BG_Movie.BASE_BACKGROUND_ID;
-						ParameterParser pp = new ParameterParser();
-						setValues(pp);
-						_bg.Parameters = pp.Buffer;
+						rewriteParameters = true;
 					}
 				}
 				catch(Exception)
@@ -156,9 +155,7 @@ namespace GalleNia.Backgrounds
 					{
 						_movie = GeneralTool.GetTmpFilename(s);
 						_bg.TypeID = BG_Movie.BASE_BACKGROUND_ID;
-						ParameterParser pp = new ParameterParser();
-						setValues(pp);
-						_bg.Parameters = pp.Buffer;
+						rewriteParameters = true;
 					}
 				}
 				catch(Exception)
@@ -179,6 +176,19 @@ namespace GalleNia.Backgrounds
 			_movieHeight = p.GetInt();
 			_fx = p.GetInt();
 			_loop = ((p.GetInt(1) == 1));
+
+			if (rewriteParameters)
+			{
+				try
+				{
+					ParameterParser pp = new ParameterParser();
+					setValues(pp);
+					_bg.Parameters = pp.Buffer;
+				}
+				catch(Exception)
+				{
+				}
+			}
 		}
 
 		/// <summary>
@@ -266,7 +276,12 @@ namespace GalleNia.Backgrounds
 			Bitmap bmp = new Bitmap(1024, 768);
 			Graphics g = Graphics.FromImage(bmp);
 
-			Image image = Image.FromFile(GeneralTool.GetMovieThumbname(GeneralTool.AddFullPath(_movie)));
+			string thumbFile = _movie != String.Empty ? GeneralTool.GetMovieThumbname(GeneralTool.AddFullPath(_movie)) : String.Empty;
+
+			// Without a movie or its thumbnail the preview shows only the background colour.
+			if (File.Exists(thumbFile))
+			{
+			Image image = Image.FromFile(thumbFile);
 
 			int iWidth = image.Width;
 			int iHeight = image.Height;
@@ -286,8 +301,10 @@ namespace GalleNia.Backgrounds
 			else
 				g.DrawImage(image, (1024 - iWidth) / 2, (768 - iHeight) / 2, iWidth, iHeight);
 
-			g.Dispose();
 			image.Dispose();
+			}
+
+			g.Dispose();
 
 			string s = null;
 
