@@ -254,6 +254,7 @@ namespace GalleNia.Backgrounds {
 			int cnt = p.GetInt();
 
 			_layers.Clear();
+			bool remapped = false;
 			for (int i = 0; i < cnt; i++) {
 				Layer lay = new Layer();
 
@@ -272,12 +273,7 @@ namespace GalleNia.Backgrounds {
 						if (!File.Exists(GeneralTool.GetAppDir() + lay._filename)) {
 							lay._filename = GeneralTool.GetTmpFilename(lay._filename);
 
-							// Parameter generieren
-							_bg.TypeID = 170;
-
-  							ParameterParser pr = new ParameterParser();
-							setValues(pr);
-							_bg.Parameters = pr.Buffer;
+							remapped = true;
 						}
 					} catch (Exception) {
 					}
@@ -289,11 +285,7 @@ namespace GalleNia.Backgrounds {
                         string fname = lay._filename;
                         if (!File.Exists(fname)) {
                             lay._filename = GeneralTool.GetTmpFilename(fname);
-                            _bg.TypeID = 170;
-
-                            ParameterParser pr = new ParameterParser();
-                            setValues(pr);
-                            _bg.Parameters = pr.Buffer;
+                            remapped = true;
                         }
                     } catch (Exception) {
                     }
@@ -314,6 +306,18 @@ namespace GalleNia.Backgrounds {
                 lay._loop = p.GetBool();
 
 				_layers.Add(lay);
+			}
+
+			if (remapped) {
+				try {
+					// Parameter generieren
+					_bg.TypeID = 170;
+
+					ParameterParser pr = new ParameterParser();
+					setValues(pr);
+					_bg.Parameters = pr.Buffer;
+				} catch (Exception) {
+				}
 			}
 		}
 
@@ -919,7 +923,7 @@ namespace GalleNia.Backgrounds {
 			if (selIndex == -1) {
 				_layers.Add(l);
 				_layerList.Items.Add(l);
-				_layerList.SelectedIndex = 0;
+				_layerList.SelectedIndex = _layerList.Items.Count - 1;
 			} else {
 				// The new layer goes directly after the selected one. It has an empty file name,
 				// so the preview skips it until a file is chosen.
@@ -946,7 +950,7 @@ namespace GalleNia.Backgrounds {
 			if (selIndex == -1) {
 				_layers.Add(l);
 				_layerList.Items.Add(l);
-				_layerList.SelectedIndex = 0;
+				_layerList.SelectedIndex = _layerList.Items.Count - 1;
 			} else {
 				_layers.Insert(selIndex + 1, l);
 				_layerList.Items.Insert(selIndex + 1, l);
