@@ -512,7 +512,7 @@ namespace GalleNia.Backgrounds
 
 			_firstColorPictureBox.Location = new Point (158, 11);
 			_firstColorPictureBox.Size = new Size (109, 21);
-			_firstColorPictureBox.ColorChanged += new EventHandler (_firstColorPictureBox_Click);
+			_firstColorPictureBox.ColorChanged += new EventHandler (_chooseButton_Click);
 
 			_shapeComboBox.Location = new Point (158, 64);
 			_shapeComboBox.Size = new Size (109, 21);
@@ -525,7 +525,7 @@ namespace GalleNia.Backgrounds
 
 			_secondColorPictureBox.Location = new Point (158, 40);
 			_secondColorPictureBox.Size = new Size (109, 21);
-			_secondColorPictureBox.ColorChanged += new EventHandler (_secondColorPictureBox_Click);
+			_secondColorPictureBox.ColorChanged += new EventHandler (_chooseSecondButton_Click);
 
 			_secondColorLabel.AutoSize = true;
 			_secondColorLabel.Location = new Point (13, 40);
