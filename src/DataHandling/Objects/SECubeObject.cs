@@ -58,6 +58,8 @@ namespace GalleNia.DataHandling.Objects
 
 			_cubeAlpha = b._cubeAlpha;
 			_cubeColor = b._cubeColor;
+			_angleX = b._angleX;
+			_angleY = b._angleY;
 
 			_timesFace = new int[6];
 			for(int i=0;i<b._timesFace.Length;i++)
@@ -456,12 +458,12 @@ namespace GalleNia.DataHandling.Objects
 		{
 			// Going through the setters strips the path again and calls listeners on the new
 			// object.
-			o.Filename1 = _filename1;
-			o.Filename2 = _filename2;
-			o.Filename3 = _filename3;
-			o.Filename4 = _filename4;
-			o.Filename5 = _filename5;
-			o.Filename6 = _filename6;
+			o.Filename1 = new GeneralTool.TImageInfo( _filename1 );
+			o.Filename2 = new GeneralTool.TImageInfo( _filename2 );
+			o.Filename3 = new GeneralTool.TImageInfo( _filename3 );
+			o.Filename4 = new GeneralTool.TImageInfo( _filename4 );
+			o.Filename5 = new GeneralTool.TImageInfo( _filename5 );
+			o.Filename6 = new GeneralTool.TImageInfo( _filename6 );
 			o.CubeColor = _cubeColor;
 			// Copied through the label text; since _cubeAlpha only ever holds 0, 128 or 255, this
 			// round-trips exactly.
