@@ -371,8 +371,12 @@ namespace GalleNia.DataHandling.Objects
 			myParams.SetInt( wt );
 			myParams.SetInt( ht );
 			myParams.SetInt( reflexion );
-			if ( om == 0 ) // No background
+			if ( om != 1 && om != 2 ) // No background
 			{
+				myParams.SetInt( 0 );
+				myParams.SetInt( 0 );
+				myParams.SetInt( 0 );
+				myParams.SetInt( 0 );
 				myParams.SetInt( 0 );
 			} else if ( om == 1 )  // Round
 			{
