@@ -3561,10 +3561,16 @@ namespace GalleNia.DataHandling
             int startBackg = GetHighestBackgroundID() + 1;
             int startObj = GetHighestObjectID() + 1;
 
+            // The history is shared by every instance, and opening the temporary document clears
+            // it, so it is copied here and put back after loading.
+            List<SEFile> undoBackup = new List<SEFile>(_undoList);
             SEFile f = new SEFile(_parent);
             // The three-argument overload loads without showing status dialogs; 50 is handed on to
             // the archive loader with the wait dialog.
             f.OpenArchive(filename,dlg,50);
+            _undoList.Clear();
+            _undoList.AddRange(undoBackup);
+            MainForm.Instance().UpdateUndoRedo();
 
             int cnt = index; // where the new slides are inserted
             
@@ -3622,6 +3628,9 @@ namespace GalleNia.DataHandling
                         news = new SEText3DObject(s as SEText3DObject); break;
                     case (int)TYPE_CUBE:
                         news = new SECubeObject(s as SECubeObject); break;
+                    case (int)TYPE_TEXT_IMAGE:
+                    case (int)TYPE_BUTTON:
+                        news = s.cloneKeepID(); break;
                 }
 
                 news.ID += startObj;
