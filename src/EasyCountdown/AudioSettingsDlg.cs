@@ -112,6 +112,7 @@ namespace GalleNia.EasyCountdown
                 _audioEnabled = value;
                 _noMusicRadio.Checked = !value;
                 _musicRadio.Checked = value;
+                UpdateUI();
             }
         }
         public bool AudioLoop
@@ -169,6 +170,7 @@ namespace GalleNia.EasyCountdown
                 }
                 catch (IOException)
                 {
+                    return;
                 }
 
                 _filename = fn;
