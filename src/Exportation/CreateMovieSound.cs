@@ -602,7 +602,6 @@ namespace GalleNia.Exportation
                         wvProc.WaveMix(outFilename, convert.OutFilename, adelay, a);
                         adelay += adur;
                     }
-                    wvProc.WaveMix(outFilename, convert.OutFilename, adelay, duration - adelay);
                 }
             }
             return movieSound;
