@@ -133,7 +133,8 @@ namespace GalleNia.Exportation
 			_parent.ExportTitle = _textBoxName.Text;
 			
 			// Next is enabled only once a filename exists too.
-			if(_parent.ExportFilename != string.Empty)
+			if((_parent.ExportFilename != string.Empty) &&
+				((text != string.Empty) || (_parent.Type != ExportWizardBase.TExportType.EXPORT_EXE)))
 			{
 				_parent.AuthorizeNext();
 			}
