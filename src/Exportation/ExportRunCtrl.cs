@@ -559,11 +559,10 @@ namespace GalleNia.Exportation
                 {
                     string fn = "\\tmp\\txt_" + o.ID;
 
-                    // File.Copy does not overwrite. It relies on Load having emptied the export
-                    // folder, and it throws if GenerateTmpFiles did not leave txt_<ID>.png and
-                    // .dat in the temp path.
-                    System.IO.File.Copy(filename2 + fn + ".png", exportPath + fn + ".png");
-                    System.IO.File.Copy(filename2 + fn + ".dat", exportPath + fn + ".dat");
+                    // CopyFileOverwrite replaces any file left in the export folder. It relies on
+                    // GenerateTmpFiles having left txt_<ID>.png and .dat in the temp path.
+                    GeneralTool.CopyFileOverwrite(filename2 + fn + ".png", exportPath + fn + ".png");
+                    GeneralTool.CopyFileOverwrite(filename2 + fn + ".dat", exportPath + fn + ".dat");
                 }
             }
 
@@ -1027,13 +1026,13 @@ namespace GalleNia.Exportation
                             // Each slide using this background restarts the sum with its own
                             // duration. Slides that follow it with a background of the same family
                             // and equal Parameters are added on. Any other background ends the
-                            // run. The result is therefore the run starting at the last slide that
-                            // uses this background.
+                            // run. The result is the longest of these runs.
                             foreach (SESlide tmpSlide in s.Slides)
                             {
                                 if (tmpSlide.BackgroundID == o.ID)
                                 {
                                     slide = tmpSlide;
+                                    realDuration = Math.Max(realDuration, slideDuration);
                                     slideDuration = slide.Duration;
                                     ok = true;
                                 }
@@ -1057,7 +1056,7 @@ namespace GalleNia.Exportation
                                     }
                                 }
                             }
-                            realDuration = slideDuration;
+                            realDuration = Math.Max(realDuration, slideDuration);
                         }
 
                         // Keeps the longest duration any object or background needs from this
