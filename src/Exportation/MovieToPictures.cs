@@ -144,8 +144,8 @@ namespace GalleNia.Exportation
 			process.Start();
 			// dummy read, can be usefull if parsing of the command return is
 			// done before the process ends
-			string line=process.StandardOutput.ReadToEnd();
-			line = process.StandardError.ReadToEnd();
+			string line=process.StandardError.ReadToEnd();
+			process.StandardOutput.ReadToEnd();
 
 			process.WaitForExit();
 			process.Close();
@@ -318,7 +318,7 @@ namespace GalleNia.Exportation
 					else
 					{
 						h = TEXTURE_MAXSIZE;
-						w = (int)(TEXTURE_MAXSIZE*ratio);						
+						w = (int)(TEXTURE_MAXSIZE/ratio);						
 					}
 					
 				}
