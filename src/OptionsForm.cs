@@ -213,6 +213,8 @@ namespace GalleNia
             _tabCtrlLanguage.Add(_labelLanguageInfo);
             _tabCtrlLanguage.Add(_comboLanguage);
             _tabCtrlLanguage.Add(_labelLanguage);
+            _tabCtrlLanguage.Add(_comboSkin);
+            _tabCtrlLanguage.Add(_labelSkin);
             _tabCtrlLanguage.Add(_comboPreviewLabel);
             _tabCtrlLanguage.Add(_comboPreviewMode);
 
