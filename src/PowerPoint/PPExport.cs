@@ -63,10 +63,11 @@ namespace GalleNia.PowerPoint
 
         private void ExportThread()
         {
+            Presentation pr = null;
             try
             {
                 // msoFalse creates the presentation without a window.
-                Presentation pr = _pp.Presentations.Add(MsoTriState.msoFalse);
+                pr = _pp.Presentations.Add(MsoTriState.msoFalse);
                 _height = pr.PageSetup.SlideHeight;
                 _width = pr.PageSetup.SlideWidth;
 
@@ -86,6 +87,10 @@ namespace GalleNia.PowerPoint
             catch (Exception e)
             {
                 MainForm.Instance().DisplayError("Unable to export the PowerPoint presentation. Error: " + e.Message);
+            }
+            finally
+            {
+                if (pr != null) pr.Close();
             }
 
         }
@@ -274,7 +279,7 @@ namespace GalleNia.PowerPoint
                 // the new shape's position; "show.ppt" on slide 1 with 3 shapes gives
                 // "show1_3.wmv".
                 name = s.SlideIndex + "_" + s.Shapes.Count + ".wmv";
-                dest = _filename.Replace(".ppt", name);
+                dest = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(_filename), System.IO.Path.GetFileNameWithoutExtension(_filename) + name);
                 GeneralTool.CopyFileOverwrite(file, dest);
                 FFMpegWrapper f = new FFMpegWrapper();
                 f.InFilename = file;
