@@ -99,10 +99,11 @@ namespace GalleNia.PowerPoint
         private void ImportThread()
         {
             int i;
+            Presentation pres = null;
             try
             {
                 //Opening the powerpoint document
-                Presentation pres = _pp.Presentations.Open(_filename, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
+                pres = _pp.Presentations.Open(_filename, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
 
                 _height = pres.PageSetup.SlideHeight;
                 _width = pres.PageSetup.SlideWidth;
@@ -137,6 +138,14 @@ namespace GalleNia.PowerPoint
             {
                 MainForm.Instance().DisplayError("Unable to import the PowerPoint presentation. Error: " + e.Message);
                 _waitDlg.CloseMe();
+            }
+            finally
+            {
+                if (pres != null)
+                {
+                    try { pres.Close(); }
+                    catch (Exception) { }
+                }
             }
         }
 
