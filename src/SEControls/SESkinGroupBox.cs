@@ -42,12 +42,12 @@ namespace GalleNia.SEControls
 			dd[0].X = 10; 			         dd[0].Y = Size.Height / 2;
 			dd[1].X = rad; 			         dd[1].Y = Size.Height / 2;
 			dd[2].X = 0;   			         dd[2].Y = Size.Height / 2 + rad;
-			dd[3].X = 0;   			         dd[3].Y = e.ClipRectangle.Height - 1 - rad;
-			dd[4].X = rad; 			         dd[4].Y = e.ClipRectangle.Height - 1;
-			dd[5].X = e.ClipRectangle.Width - rad - 1; dd[5].Y = e.ClipRectangle.Height - 1;
-			dd[6].X = e.ClipRectangle.Width - 1; dd[6].Y = e.ClipRectangle.Height - 1 - rad;
-			dd[7].X = e.ClipRectangle.Width - 1; dd[7].Y = Size.Height / 2 + rad;
-			dd[8].X = e.ClipRectangle.Width - 1 - rad; dd[8].Y = Size.Height / 2;
+			dd[3].X = 0;   			         dd[3].Y = ClientRectangle.Height - 1 - rad;
+			dd[4].X = rad; 			         dd[4].Y = ClientRectangle.Height - 1;
+			dd[5].X = ClientRectangle.Width - rad - 1; dd[5].Y = ClientRectangle.Height - 1;
+			dd[6].X = ClientRectangle.Width - 1; dd[6].Y = ClientRectangle.Height - 1 - rad;
+			dd[7].X = ClientRectangle.Width - 1; dd[7].Y = Size.Height / 2 + rad;
+			dd[8].X = ClientRectangle.Width - 1 - rad; dd[8].Y = Size.Height / 2;
 			// The gap ends 10 past the caption's right edge. The text box starts at 15 and is the
 			// text width plus 10 wide.
 			dd[9].X = 10 + Size.Width + 10; 	  dd[9].Y = Size.Height / 2;
