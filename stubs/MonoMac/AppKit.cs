@@ -97,6 +97,14 @@ namespace MonoMac.AppKit
             get { return _general; }
         }
 
+        /// <summary>
+        /// Empties the clipboard for new contents of the given types.
+        /// </summary>
+        public void DeclareTypes(string[] newTypes, NSObject newOwner)
+        {
+            Clipboard.Clear();
+        }
+
         public bool SetStringForType(string str, string type)
         {
             // The clipboard takes no empty text, so an empty string leaves it empty.

@@ -76,18 +76,23 @@ namespace SEForms.Forms
                     if( theEvent.CharactersIgnoringModifiers == "x" )
                     {
                         // Cut and copy take the whole text, not just the selection.
-                        NSPasteboard.GeneralPasteboard.SetStringForType( StringValue, "NSStringPboardType" );
-                        StringValue = string.Empty;
+                        NSPasteboard.GeneralPasteboard.DeclareTypes( new string[] { "NSStringPboardType" }, null );
+                        if( NSPasteboard.GeneralPasteboard.SetStringForType( StringValue, "NSStringPboardType" ) )
+                            StringValue = string.Empty;
                         return true;
                     }
                     else if( theEvent.CharactersIgnoringModifiers == "c" )
                     {
+                        NSPasteboard.GeneralPasteboard.DeclareTypes( new string[] { "NSStringPboardType" }, null );
                         NSPasteboard.GeneralPasteboard.SetStringForType( StringValue, "NSStringPboardType" );
                         return true;
                     }
                     else if( theEvent.CharactersIgnoringModifiers == "v" )
                     {
-                        StringValue = NSPasteboard.GeneralPasteboard.GetStringForType( "NSStringPboardType" );
+                        string pasted = NSPasteboard.GeneralPasteboard.GetStringForType( "NSStringPboardType" );
+                        if( pasted == null )
+                            return true;
+                        StringValue = pasted;
                         // A value set in code raises no Changed event, so listeners are told here.
                         _parent.InternalValueChange();
                         return true;
