@@ -92,7 +92,7 @@ namespace GalleNia.SelraFen
                 Brush whiteBrush = new SolidBrush(Color.White);
                 Font whiteFont = GeneralTool.LoadFont(12, false, false);
 
-                _listThumbThread.Clear();
+                _listThumbThread = new List<ThumbThreadList>();
 
                 Bitmap bmp = new Bitmap(itemWidth, itemHeight, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
                 Graphics g = Graphics.FromImage(bmp);
@@ -194,6 +194,7 @@ namespace GalleNia.SelraFen
         }
         private void UpdateThumbnails()
         {
+            List<ThumbThreadList> list = _listThumbThread;
             foreach (BEBackgroundItem item in _items)
             {
                 // Stop rendering once the application is exiting.
@@ -203,7 +204,7 @@ namespace GalleNia.SelraFen
                 }
                 // Thumbnails use the static last size, which matches the placeholders just added.
                 Image thumb = item.GetThumbnail(_lastWidth, _lastHeight, true);
-                foreach (ThumbThreadList thr in _listThumbThread)
+                foreach (ThumbThreadList thr in list)
                 {
                     if (thr.id == item._id)
                     {
