@@ -63,20 +63,25 @@ namespace GalleNia.SelraFen
 			byte[] data = File.ReadAllBytes (filename);
 
 			bool foundControlBlock = false;
-			for (int i=0; i<data.Length; i++)
+			int blockPos = 13;
+			if ((data[10] & 0x80) > 0) blockPos += 3 * (1 << ((data[10] & 0x07) + 1));
+			for (int i = blockPos; i + 2 < data.Length && data[i] == 0x21; i++)
 			{
-				// The test keeps i + 2 inside the array while matching the three-byte graphic
-				// control extension signature.
-				if (i < data.Length - 3 && data[i] == 0x21 && data[i + 1] == 0xF9 && data[i + 2] == 0x04)
+				// Walks the extension blocks ahead of the image data, matching the three-byte
+				// graphic control extension signature only at a block start.
+				if (data[i + 1] == 0xF9 && data[i + 2] == 0x04 && i + 6 < data.Length)
 				{
 					foundControlBlock = true;
                     // The extension is introducer, label, size, packed, two delay bytes, then the
                     // transparent index, so i + 6 is the index byte.
                     data[i + 6] = (byte)transparentIndex;
+					break;
 				}
+				i += 2;
+				while (i < data.Length && data[i] != 0) i += data[i] + 1;
 			}
 
-			if (!foundControlBlock)
+			if (!foundControlBlock && isTransparent)
 			{
 				// find GCT
 				byte packed = data[10];
