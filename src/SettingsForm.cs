@@ -699,6 +699,7 @@ namespace GalleNia
             _bgTransparentLabel.Location = new System.Drawing.Point(36, 202);
             _bgTransparentLabel.Size = new System.Drawing.Size(380, 55);
 
+            _tabPageGlobal.Add(_bgTransparentCheckBox);
             _tabPageGlobal.Add(_bgTransparentLabel);
 
             //

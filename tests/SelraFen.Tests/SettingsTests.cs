@@ -25,7 +25,7 @@ namespace SelraFen.Tests
 		}
 
 		[Fact]
-		public void SettingsOkWritesTheNewWidthAndUrlToTheBanner()
+		public void SettingsOkWritesTheNewWidthUrlAndTransparencyToTheBanner()
 		{
 			MainForm form = Banner();
 			SEFile doc = form.getCurrentDoc();
@@ -41,6 +41,7 @@ namespace SelraFen.Tests
 				Assert.Equal(4, target.Items.Count);
 				target.SelectedIndex = 1;
 				all.OfType<NSTextField>().Single().Text = "example.com";
+				TestApp.Press(all.OfType<CheckBox>().Single(c => c.Text.Length > 0 && Resources.BackgroundColorTransparent.StartsWith(c.Text)));
 				TestApp.Click(f, Resources.okLabel);
 			});
 
@@ -48,6 +49,7 @@ namespace SelraFen.Tests
 			Assert.Equal(height, doc.Height);
 			Assert.Equal(1, doc.ClickTarget);
 			Assert.Equal("http://example.com", doc.ClickUrl);
+			Assert.Equal(0, doc.BackgroundColor.A);
 		}
 
 		[Fact]
