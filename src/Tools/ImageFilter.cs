@@ -298,7 +298,7 @@ namespace GalleNia.Tools
                                                     v5 * *(ptrNxt) +
                                                     v6 * *(ptrYNXB) +
                                                     v7 * *(ptrYN) +
-                                                    v6 * *(ptrYNXB) + v7 * *(ptrYN) + v8 * *(ptrYNXN));
+                                                    v8 * *(ptrYNXN));
 
                                 int pixelG = (int)(v0 * ptr[1] +
                                                    v1 * ptrYBXB[1] +
@@ -308,7 +308,7 @@ namespace GalleNia.Tools
                                                    v5 * ptrNxt[1] +
                                                    v6 * ptrYNXB[1] +
                                                    v7 * ptrYN[1] +
-                                                   v6 * ptrYNXB[1] + v7 * ptrYN[1] + v8 * ptrYNXN[1]);
+                                                   v8 * ptrYNXN[1]);
 
                                 int pixelB = (int)(v0 * ptr[2] +
                                                    v1 * ptrYBXB[2] +
@@ -318,7 +318,7 @@ namespace GalleNia.Tools
                                                    v5 * ptrNxt[2] +
                                                    v6 * ptrYNXB[2] +
                                                    v7 * ptrYN[2] +
-                                                   v6 * ptrYNXB[2] + v7 * ptrYN[2] + v8 * ptrYNXN[2]);
+                                                   v8 * ptrYNXN[2]);
 
                                 // Clamping is needed before the byte cast, because the cast would
                                 // otherwise wrap, e.g. 300 becoming 44 and -1 becoming 255.
@@ -363,8 +363,9 @@ namespace GalleNia.Tools
 
                                 // The centre pixel is weighted heavily against negative neighbour
                                 // weights. For a centre of 255 with all neighbours 0, the sum is
-                                // 2550 before clamping.
-                                float v1 = 10.0f;
+                                // 2295 before clamping. The weights sum to 1, so flat areas keep
+                                // their value.
+                                float v1 = 9.0f;
                                 float v2 = -1.0f;
                                 float v3 = -1.0f;
                                 float v4 = -1.0f;
@@ -382,7 +383,7 @@ namespace GalleNia.Tools
                                                     v6 * *(ptrNxt) +
                                                     v7 * *(ptrYNXB) +
                                                     v8 * *(ptrYN) +
-                                                    v7 * *(ptrYNXB) + v8 * *(ptrYN) + v9 * *(ptrYNXN));
+                                                    v9 * *(ptrYNXN));
 
                                 int pixelG = (int)(v1 * ptr[1] +
                                                    v2 * ptrYBXB[1] +
@@ -392,7 +393,7 @@ namespace GalleNia.Tools
                                                    v6 * ptrNxt[1] +
                                                    v7 * ptrYNXB[1] +
                                                    v8 * ptrYN[1] +
-                                                   v7 * ptrYNXB[1] + v8 * ptrYN[1] + v9 * ptrYNXN[1]);
+                                                   v9 * ptrYNXN[1]);
 
                                 int pixelB = (int)(v1 * ptr[2] +
                                                    v2 * ptrYBXB[2] +
@@ -402,7 +403,7 @@ namespace GalleNia.Tools
                                                    v6 * ptrNxt[2] +
                                                    v7 * ptrYNXB[2] +
                                                    v8 * ptrYN[2] +
-                                                   v7 * ptrYNXB[2] + v8 * ptrYN[2] + v9 * ptrYNXN[2]);
+                                                   v9 * ptrYNXN[2]);
 
                                 // Sharpen sums easily leave 0..255 in both directions, e.g. a dark
                                 // centre among bright neighbours goes negative and is clamped to
