@@ -443,7 +443,7 @@ new Point(0, (int)((fh) / scaleOutline)), oc1, oc2);
 
                     if (c != '§')
                     {
-                        charPath.AddString(c.ToString(), f.FontFamily, (int)fs,
+                        charPath.AddString(c.ToString(), f.FontFamily, (int)f.Style,
                         emSizeToDrawString,
                         p5,
                         System.Drawing.StringFormat.GenericDefault);
