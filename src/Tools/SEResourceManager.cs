@@ -143,7 +143,7 @@ namespace GalleNia.Tools
                 // Cache key is name, border type, scale (exact float match), outline width and
                 // color, and filter; rh, rw and alphamode are not compared, so requests differing
                 // only in them share one bitmap.
-                if (r._name == filename && r._bt == borderType && r._scale == scale && r._ow == outlineWidth && r._oc == outlineColor && r._fx == filter )
+                if (r._name == filename && r._bt == borderType && r._scale == scale && r._ow == outlineWidth && r._oc == outlineColor && r._fx == filter && r._type == 2 )
                 {
 					r._disposed = false;
 					return r._bmp;
