@@ -237,6 +237,7 @@ namespace GalleNia.tabs.border
                     _borders_alpha[0], _borders_alpha[1], _borders_alpha[2], _borders_alpha[3], true, _scale);
                 Rectangle r = new Rectangle(0, 0, w, h);
                 DrawImageWithColor(g, bi, r, 0, 0, W, H, col);
+                bi.Dispose();
             } else {
                 g.FillRectangle(new SolidBrush( col ), 0, 0, w, h);
             }
@@ -248,6 +249,7 @@ namespace GalleNia.tabs.border
                     _borders[0], _borders[1], _borders[2], _borders[3], false, _scale);
                 Rectangle r = new Rectangle(0, 0, w, h);
                 DrawImageWithColor(g, bi, r, 0, 0, W, H, _color);
+                bi.Dispose();
             }
             g.Dispose();
             return thumb;
