@@ -28,6 +28,7 @@ namespace SEForms.Forms
         /// </summary>
         public Image Image
         {
+            get { return Button.Image; }
             set
             {
                 Button.Image = value;

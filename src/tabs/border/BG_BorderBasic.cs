@@ -117,12 +117,14 @@ namespace GalleNia.tabs.border
             // the copy that OpenImage makes.
             Image img = GeneralTool.LoadImageFromFile(GeneralTool.AddFullPath(p));
             Image newImage = new Bitmap(w, h);
+            using (img)
             using (
                 Graphics g = Graphics.FromImage(newImage)
                 )
             {
                 g.DrawImage(img, 0, 0, w, h);
             }
+            if (b.Image != null) b.Image.Dispose();
             return newImage;
         }
 
