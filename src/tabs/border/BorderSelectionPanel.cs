@@ -124,8 +124,8 @@ namespace GalleNia.tabs.border
                 Brush whiteBrush = new SolidBrush(Color.White);
                 Font font = GeneralTool.LoadFont(12, false, false);
 
-                // Cleared so the timer only sees entries for this batch.
-                _listThumbThread.Clear();
+                // Replaced so the timer only sees entries for this batch.
+                _listThumbThread = new List<ThumbThreadList>();
 
                 // Shared "loading..." placeholder. Each item gets its own clone because this
                 // bitmap is disposed after the loop.
@@ -212,14 +212,17 @@ namespace GalleNia.tabs.border
         /// </summary>
         private void UpdateThumbnails()
         {
+            List<ThumbThreadList> list = _listThumbThread;
+            int thumbWidth = _lastWidth;
+            int thumbHeight = _lastHeight;
             foreach (BEBorderItem item in _items)
             {
-                if (MainForm.Instance().IsExiting)
+                if (MainForm.Instance().IsExiting || _listThumbThread != list)
                     return;
 
-                Image thumb = item.GetThumbnail(_lastWidth, _lastHeight);
+                Image thumb = item.GetThumbnail(thumbWidth, thumbHeight);
 
-                foreach (ThumbThreadList ttl in _listThumbThread)
+                foreach (ThumbThreadList ttl in list)
                 {
                     if (ttl.id == item._id)
                     {
