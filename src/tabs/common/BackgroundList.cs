@@ -250,8 +250,7 @@ namespace GalleNia.tabs.common
                 if (item.icon != null)
                     _imageList.Images.Add(item.icon);
                 // The list index i matches the position in _thumbs, which Selection relies on.
-                // icon must be non-null here.
-                _iconView.Add(i, item.name, item.icon.Clone() as Image);
+                _iconView.Add(i, item.name, item.icon == null ? null : item.icon.Clone() as Image);
                 i++;
             }
         }
@@ -317,6 +316,7 @@ namespace GalleNia.tabs.common
                         l.Remove(item);
                         if (l.Count == 0)
                         {
+                            _thumbs.Remove(entry.Key);
                             foreach(BGItem it in _categoryView.Items)
                             {
                                 if (it.name == entry.Key)
