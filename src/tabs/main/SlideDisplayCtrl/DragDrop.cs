@@ -164,7 +164,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                 ClipboardMetafileHelper.CheckMetaOnClipboard(MainForm.Instance().InnerControl.Handle, filename);
                 fireListener(1, (int)_draggedObject.X, (int)_draggedObject.Y, filename);
             }
-            else if (e.Data.GetDataPresent("GALLENIA"))
+            else if (e.Data.GetDataPresent("GALLENIA") && _clipboardObject != null)
             {
                 // Uses the copied object's own position, not the drop point.
                 fireListener(0, (int)_clipboardObject.X, (int)_clipboardObject.Y, _clipboardObject.ID.ToString());
