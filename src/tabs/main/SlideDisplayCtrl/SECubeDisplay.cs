@@ -38,9 +38,9 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
             int ww = (int)(imageWidth * _scale);
             int h = (int)(_y - (imageHeight * _scale) / 2);
             int wh = (int)(imageHeight * _scale);
-            w = _parent.ConvertToXScreen(w);
+            w = _baseLocation.X + _parent.ConvertToXScreen(w);
             ww = _parent.ConvertToXScreen(ww);
-            h = _parent.ConvertToYScreen(h);
+            h = _baseLocation.Y + _parent.ConvertToYScreen(h);
             wh = _parent.ConvertToYScreen(wh);
             g.DrawImage(Properties.Resources.ghost, w, h, ww, wh);
         }
