@@ -147,7 +147,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         {
             set 
             {
-                bool update = (_scale == value);
+                bool update = (_scale != value);
                 _scale = value;
                 if (update)
                     updateScale();
