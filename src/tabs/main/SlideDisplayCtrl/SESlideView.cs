@@ -609,7 +609,11 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         {
             var bmp = new Bitmap(1024, 768);
             Graphics g = Graphics.FromImage(bmp);
+            Point oldPos = _innerLocation;
+            _innerLocation.X = 0;
+            _innerLocation.Y = 0;
             CreatePreview(g, true, false, true, false, false);
+            _innerLocation = oldPos;
             g.Dispose();
 
             int w = 1024;
@@ -705,6 +709,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                     case 1: // tile
                         int w3 = (int) (_bgImage.Width*z);
                         int h3 = (int) (_bgImage.Height*z);
+                        if (w3 == 0) w3 = 1;
+                        if (h3 == 0) h3 = 1;
                         int dx = w/2 - w/2/w3*w3;
                         int dy = h/2 - h/2/h3*h3;
                         for (int xx = -dx; xx < w; xx += w3)
@@ -975,7 +981,7 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                     case 2: // stretch
 
                         {
-                            g.DrawImage(_fgImage, 0, 0, _innerLocation.X + ConvertToXScreen(_width), _innerLocation.Y + ConvertToYScreen(_height));
+                            g.DrawImage(_fgImage, _innerLocation.X, _innerLocation.Y, ConvertToXScreen(_width), ConvertToYScreen(_height));
                         }
                         break;
                 }
@@ -1084,10 +1090,6 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
             }
 
 
-            if (disableZoom)
-                _zoom = oldZoom;
-
-
             if (_borderImage != null)
             {
                 g.DrawImage(_borderImage,
@@ -1095,6 +1097,10 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                                           ConvertToYScreen(_height)), 0, 0,
                             _borderImage.Width, _borderImage.Height, GraphicsUnit.Pixel, imageAttributes);
             }
+
+
+            if (disableZoom)
+                _zoom = oldZoom;
 
             // In path editing, the whole view is washed almost white and only the path overlay
             // stands out.
@@ -1104,7 +1110,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
                 Brush b = new SolidBrush(c);
                 g.FillRectangle(b, 0, 0, Size.Width, Size.Height);
 
-                DrawTrajectory(g, selectedObj);
+                if (selectedObj != null)
+                    DrawTrajectory(g, selectedObj);
             }
         }
 
@@ -2162,8 +2169,8 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
         /// </summary>
         protected override void OnDragDrop(int x, int y)
         {
-            x = ConvertToXFinal(x);
-            y = ConvertToYFinal(y);
+            x = ConvertToXFinal(x - _innerLocation.X);
+            y = ConvertToYFinal(y - _innerLocation.Y);
 
             if (!SEDragDrop.IsEmpty())
             {
