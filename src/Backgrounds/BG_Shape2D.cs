@@ -165,8 +165,8 @@ namespace GalleNia.Backgrounds
 			// The combo selections are converted back into the fields before writing, so what is
 			// saved is what the controls show. The fields change as a side effect.
 			_shape = ConvertShape (_shapeComboBox.SelectedItem);
-			_rotateSpeed = ConvertRotate ((string)_rotateSpeedComboBox.SelectedItem);
-			_scaleSpeed = ConvertScale ((string)_effectSpeedComboBox.SelectedItem);
+			_rotateSpeed = ConvertRotate (_rotateSpeedComboBox.SelectedItem);
+			_scaleSpeed = ConvertScale (_effectSpeedComboBox.SelectedItem);
 
 			p.SetInt (_shape);
 			p.SetInt (_rotateSpeed);
