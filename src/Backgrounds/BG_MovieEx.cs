@@ -311,7 +311,7 @@ namespace GalleNia.Backgrounds {
 			if (remapped) {
 				try {
 					// Parameter generieren
-					_bg.TypeID = 170;
+					_bg.TypeID = BASE_BACKGROUND_ID;
 
 					ParameterParser pr = new ParameterParser();
 					setValues(pr);
