@@ -132,8 +132,9 @@ namespace GalleNia.Backgrounds
 				try
 				{
 					// If the movie is not under the app directory, the path is switched to its
-					// temp name, and the type ID and stored parameters are rewritten once all fields are read so
-					// the slide keeps the new path. Any exception leaves the path as read.
+					// temp name, and the type ID and stored parameters are rewritten once all
+					// fields are read, so the slide keeps the new path. Any exception leaves the
+					// path as read.
 					if( ! System.IO.File.Exists(GeneralTool.GetAppDir()+_movie) )
 					{
 						_movie = GeneralTool.GetTmpFilename(_movie);
@@ -281,27 +282,27 @@ namespace GalleNia.Backgrounds
 			// Without a movie or its thumbnail the preview shows only the background colour.
 			if (File.Exists(thumbFile))
 			{
-			Image image = Image.FromFile(thumbFile);
+				Image image = Image.FromFile(thumbFile);
 
-			int iWidth = image.Width;
-			int iHeight = image.Height;
+				int iWidth = image.Width;
+				int iHeight = image.Height;
 
-			// Zoom is a percentage of the thumbnail size and the result is centred on the canvas.
-			// A 640x480 thumbnail at 150 becomes 960x720, drawn at (32, 24). Above the canvas size
-			// the offsets go negative and the edges are cut off.
-			iWidth = iWidth * _zoomMovie / 100;
-			iHeight = iHeight * _zoomMovie / 100;
+				// Zoom is a percentage of the thumbnail size and the result is centred on the canvas.
+				// A 640x480 thumbnail at 150 becomes 960x720, drawn at (32, 24). Above the canvas size
+				// the offsets go negative and the edges are cut off.
+				iWidth = iWidth * _zoomMovie / 100;
+				iHeight = iHeight * _zoomMovie / 100;
 
-			// Index 0 is the unfiltered entry, so no filter pass is made.
-			if (_fx != 0)
-			{
-				Image img = ImageFilter.AddFilter(image as Bitmap, _fx);
-				g.DrawImage(img, (1024 - iWidth) / 2, (768 - iHeight) / 2, iWidth, iHeight);
-			}
-			else
-				g.DrawImage(image, (1024 - iWidth) / 2, (768 - iHeight) / 2, iWidth, iHeight);
+				// Index 0 is the unfiltered entry, so no filter pass is made.
+				if (_fx != 0)
+				{
+					Image img = ImageFilter.AddFilter(image as Bitmap, _fx);
+					g.DrawImage(img, (1024 - iWidth) / 2, (768 - iHeight) / 2, iWidth, iHeight);
+				}
+				else
+					g.DrawImage(image, (1024 - iWidth) / 2, (768 - iHeight) / 2, iWidth, iHeight);
 
-			image.Dispose();
+				image.Dispose();
 			}
 
 			g.Dispose();
