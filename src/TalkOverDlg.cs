@@ -64,7 +64,7 @@ namespace GalleNia
             SEFile f = MainForm.Instance().getCurrentDoc();
             SESlide slide = f.Slides[MainForm.Instance().GetSelectedSlide()];
 
-            string filename = GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath + GeneralTool.GetFilename(_filename);
+            string filename = GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath + DateTime.Now.Ticks + "_" + GeneralTool.GetFilename(_filename);
             GeneralTool.CopyFileOverwrite(_filename, filename);
 
             SEFile.SaveUndoState();

@@ -677,6 +677,7 @@ namespace GalleNia.Backgrounds {
 			Add(this._backColorPictureBox);
 			Add(this._layersGroupBox);
 
+			this._layersGroupBox.InnerControl.Controls.Add(this._layerList);
 			this._layersGroupBox.Add(this._upButton);
 			this._layersGroupBox.Add(this._downButton);
 			this._layersGroupBox.Add(this._delButton);

@@ -51,6 +51,11 @@ namespace GalleNia.SelraFen
             string flash_file = GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath + "tmp_banner.swf";
 
             List<string> lFiles = ExportNew(flash_file,MainForm.Instance().getCurrentDoc(),10,10,false,true,screen_code_html,0, startSlideIndex,false);
+            // Null when the export failed; that error has already been shown.
+            if (lFiles == null)
+            {
+                return string.Empty;
+            }
 
             foreach (string fn in lFiles) {
                 string target_fn = tmp_path+GeneralTool.GetFilename(fn);
@@ -72,7 +77,8 @@ namespace GalleNia.SelraFen
         public static int ComputeSize(int pq, int tq, int startSlideIndex, bool gif)
         {
             string o = GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath + "tmp_banner.swf";
-            ExportNew(o, MainForm.Instance().getCurrentDoc(), tq, pq, true, false, string.Empty, 0, startSlideIndex, gif);
+            if (ExportNew(o, MainForm.Instance().getCurrentDoc(), tq, pq, true, false, string.Empty, 0, startSlideIndex, gif) == null)
+                return 0;
             FileInfo fi = new FileInfo(o);
             return (int)fi.Length;
         }
@@ -82,7 +88,8 @@ namespace GalleNia.SelraFen
             SEFile doc = new SEFile(MainForm.Instance().getCurrentDoc());
             doc.FPS = fps;
             string o = GeneralTool.GetTmpPath() + MainForm.Instance().TmpPath + "tmp_banner.swf";
-            ExportNew(o, doc, 10, 10, true, false, string.Empty, 0, 0, true);
+            if (ExportNew(o, doc, 10, 10, true, false, string.Empty, 0, 0, true) == null)
+                return 0;
             FileInfo fi = new FileInfo(o);
             return (int)fi.Length;
         }
@@ -145,11 +152,11 @@ namespace GalleNia.SelraFen
                         if (media != string.Empty && media != empty_media_path) {
                             test = false;
                         }
+                     }
 
-                        if (test)
-                        {
-                            removeObjects.Add(o);
-                        }
+                     if (test)
+                     {
+                         removeObjects.Add(o);
                      }
                     SEApplication.DoEvents();
                 }

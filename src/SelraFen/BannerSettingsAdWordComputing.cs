@@ -90,6 +90,7 @@ namespace GalleNia.SelraFen {
             if (!computeAdwordValue()) {
                 return false;
           }
+            _currentSize = BannerExporter.ComputeSize(_imageQuality, _textQuality);
             _currentSizeLabel.Text = Properties.Resources.BannerSettingsGoogleComputingCurrent + _currentSize + " bytes";
             _labelComputing.Text = Properties.Resources.BannerSettingsGoogleComputingTitle2 + _number;
             // The loop runs on the UI thread, so this lets the labels repaint between passes.

@@ -63,6 +63,11 @@ namespace SelraFen.Tests
 				Color c = canvas.GetPixel(x, 8);
 				Assert.True(c.A > 128 && c.R > 150 && c.G < 80, x + ": " + c);
 			}
+
+			// A new slide's border has no pictures: its buttons show none of frame 2's.
+			form.OnToolbarClick("ADD");
+			TestApp.Pump();
+			Assert.Null(((SEForms.Forms.SEButton)TestApp.Field(basic, "_b0aButton")).Image);
 		}
 
 		[Fact]

@@ -87,6 +87,14 @@ namespace SelraFen.Tests
 				form.OnToolbarClick("PLAYONE");
 
 				Assert.Equal(new[] { "|S|" + doc.Slides[1].ID + "|" }, SlideRecords(File.ReadAllText(dir + "tmp_banner.js")));
+
+				// A picture whose working copy is gone: the export shows the error, the page stays blank.
+				SEImageObject image = new SEImageObject(doc.GetNextFreeObjectID());
+				image.SlideID = doc.Slides[1].ID;
+				image.Filename = "missing-" + Guid.NewGuid().ToString("N") + ".png";
+				doc.Objects.Add(image);
+				Assert.Single(TestApp.Answering(() => form.OnToolbarClick("PLAY"), f => f.Close()));
+				Assert.Equal(string.Empty, view.MainFrameUrl);
 			});
 		}
 

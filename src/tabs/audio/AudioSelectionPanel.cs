@@ -219,20 +219,20 @@ namespace GalleNia.tabs.audio
 				
 				if(fd.Show())
 				{
-					// Only the chosen file's name is kept, so two files with the same name from
-					// different folders map to the same working path.
+					// The working copy's name gets a time stamp in front, so two files with the
+					// same name from different folders get working paths of their own.
 					String filename = GeneralTool.GetTmpPath() + @"\" + MainForm.Instance().TmpPath +
-						GeneralTool.GetFilename(fd.Filename);
+						DateTime.Now.Ticks + "_" + GeneralTool.GetFilename(fd.Filename);
 				
+					// A failed copy keeps the slide's earlier file.
 					try
 					{
 						GeneralTool.CopyFileOverwrite(fd.Filename, filename);
+						_music.Filename = filename;
 					}
 					catch(IOException)
 					{					
 					}
-
-					_music.Filename = filename;
 				}
 
 				updateGUI();
@@ -411,7 +411,7 @@ namespace GalleNia.tabs.audio
 					_fadeinCheck.Checked = _music.FadeIn;
 					_fadeout2Check.Checked = _music.FadeOut;
 					_loopCheck.Checked = (_music.Mode == MODE_LOOP);
-					_filename.Text = GeneralTool.GetFilename(_music.Filename);
+					_filename.Text = GeneralTool.GetFilenameNoTimestamp(_music.Filename);
 				}
 			}
 		}

@@ -91,9 +91,14 @@ namespace GalleNia.tabs.border
         {
             set
             {
-                // Only paths that are not empty redraw a button image. Buttons for empty paths in
-                // the new border keep the image they had before.
+                // Every button image is cleared first, so a button whose path is empty in the new
+                // border shows none; UpdateUI draws the others.
                 _border = value;
+                foreach (SEButton b in new SEButton[] { _b0Button, _b1Button, _b2Button, _b3Button, _c0Button, _c1Button, _c2Button, _c3Button,
+                    _b0aButton, _b1aButton, _b2aButton, _b3aButton, _c0aButton, _c1aButton, _c2aButton, _c3aButton })
+                {
+                    b.Image = null;
+                }
                 UpdateUI();
             }
         }

@@ -76,12 +76,12 @@ namespace GalleNia.tabs.main.SlideDisplayCtrl
             set
             {
                 _filename = value;
+                Update();
 
                 _format = (float)_image.Width / (float)_image.Height;
 
                 Width = _image.Width;
                 Height = _image.Height;
-                Update();
             }
         }
 
